@@ -1,0 +1,112 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using System.Net;
+using System.IO;
+using System.Text;
+using System.Collections.Generic;
+
+public class GetSeverTime
+{
+	private static GetSeverTime _instance = new GetSeverTime ();
+
+	public static GetSeverTime GetInstance ()
+	{
+		return _instance;
+	}
+	public static string base_url = "http://catfightapi2.example/";
+	public static string get_server_time = "api/gettimestamp";
+	public static int serverTime = -1;
+
+	public static int delideta = 0;
+	public static bool hasGetTureTime = false;
+
+	public DateTime GetTime ()
+	{
+		DateTime startTime = DateTime.Now;
+		return startTime;
+	}
+
+
+	Queue<HttpGetStringQueueInfo> httpgetstringqueue = new Queue<HttpGetStringQueueInfo> ();
+
+	public void Update ()
+	{
+		while (httpgetstringqueue.Count > 0) {
+
+			HttpGetStringQueueInfo info = httpgetstringqueue.Dequeue ();
+			info.action (info.html);
+		}
+	}
+
+	public void GetServerTimeForPHP ()
+	{
+		if (GameManager.IsInternalNetworkPlatform) {
+			delideta = 0;
+			return;
+		}
+		string url = base_url + get_server_time;
+		GetForHttp (url, new Action<string> ((string doc) => {
+			int dataTmp = -1;
+			bool isSuccess = int.TryParse (doc, out dataTmp);
+			if (isSuccess) {
+				serverTime = dataTmp;
+				hasGetTureTime = true;
+				delideta = ConvertDateTimeInt (DateTime.Now) - serverTime;
+				if (delideta > 0) {
+					delideta = -delideta;
+				} else {
+					delideta = Mathf.Abs (delideta);
+				}
+				GetTime ();
+				Debug.Log ("---getServerTime Success-----=  " + delideta);
+			} else {
+				hasGetTureTime = false;
+				serverTime = ConvertDateTimeInt (DateTime.Now);
+				delideta = 0;
+				Debug.Log ("---getServerTime fail-----");
+			}
+			
+		}));
+	}
+
+	void GetForHttp (string url, Action<string> action)
+	{
+		WebRequest wRequest = WebRequest.Create (url);
+		wRequest.Timeout = 5000;
+		wRequest.BeginGetResponse (new AsyncCallback (GetResponseCallback), new HttpGetStringQueueInfo (wRequest, action));
+	}
+
+	private void GetResponseCallback (IAsyncResult asyncResult)
+	{
+		HttpGetStringQueueInfo info = (HttpGetStringQueueInfo)asyncResult.AsyncState;
+		try {
+			WebRequest req = info.request;
+			WebResponse response = req.EndGetResponse (asyncResult);
+			Stream stream = response.GetResponseStream ();
+			StreamReader reader = new StreamReader (stream, Encoding.UTF8);
+			string retString = reader.ReadToEnd ();
+			stream.Close ();
+			info.html = retString;
+			httpgetstringqueue.Enqueue (info);
+			Update ();
+		} catch (Exception ex) {
+			info.html = "Error";
+			httpgetstringqueue.Enqueue (info);
+			Debug.Log (ex.Message);
+		}
+	}
+
+	public static int ConvertDateTimeInt (DateTime time)
+	{
+		DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime (new DateTime (1970, 1, 1));
+		return (int)(time - startTime).TotalSeconds;
+	}
+
+	public static DateTime ConvertIntDateTime (int d)
+	{
+		DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime (new DateTime (1970, 1, 1)).AddSeconds (d);
+		return startTime;
+	}
+
+}
