@@ -127,6 +127,7 @@ public class GSDKpay
 
 	public static bool isOperator = false;
 	public static bool isJSDX = false;
+	public static bool isSELNEVIA = false;
 	int[] propIDList1 = new int[] {
 		1,								//月卡
 		2,								//尊贵月卡

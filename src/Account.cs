@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+
+public class Account
+{
+    public int onlinetime;
+    public int onlinerewardtakecount;
+    public int eggCount;
+    public string lastOnlineTime;
+    public List<ToyInfo> randomToys = new List<ToyInfo>();
+    public List<int> eggList = new List<int>();
+    public List<int> LivenessTaken = new List<int>();
+    public Dictionary<int, List<int>> cleancountList = new Dictionary<int, List<int>>();
+    public Dictionary<int, List<int>> resetcleancountList = new Dictionary<int, List<int>>();
+    public int playcatcount;
+    public int hp;
+    public int resethpcount;
+    public string uid;
+    public int TopOrder;
+    public int FightTotalCount;
+    public int FightPeopleCount;
+    public int FightPeopleWinCount;
+    public int FightTakeReward01;
+    public int FightTakeReward02;
+    public int FightTakeReward03;
+    public string FightWeekTime;
+    public string Fight8pmTime;
+    public int toy01count;
+    public int toy02count;
+    public int toy03count;
+    public int rope;
+    public int dailyrewardday;
+    public bool takedailyreward;
+    public string headicon;
+    public int current7daycat;
+    public string logintime;
+    public int refreshticket;
+    public DateTime housetime;
+    public DateTime outsidetime;
+    public DateTime mysterytime;
+    public DateTime housegifttime;
+    public int userid;
+    public string battlemember;
+    public List<int> guideList = new List<int>();
+    public int firstday;
+    public int totalgoldfish;
+    public int eatnutcount;
+    public List<int> feedcount = new List<int>();
+    public List<int> fisherList = new List<int>();
+    public List<int> gardenerList = new List<int>();
+    public int gardenpiece;
+    public int indoorscene;
+    public string housename;
+    public int gardenExp;
+    public int vip;
+    public int monthcount;
+    public int supermonthcount;
+}

@@ -1,0 +1,4 @@
+public class Achievement
+{
+    public int id;
+}

@@ -1,0 +1,6 @@
+public class CatFriendShip
+{
+    public int id;
+    public int level;
+    public int addpercent;
+}

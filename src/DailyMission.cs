@@ -1,0 +1,5 @@
+public class DailyMission
+{
+    public int id;
+    public int type;
+}

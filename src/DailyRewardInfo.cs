@@ -1,0 +1,4 @@
+public class DailyRewardInfo
+{
+    public int id;
+}

@@ -1,0 +1,8 @@
+public struct FeedContent
+{
+    public UILabel nameLabel;
+    public UILabel upLabel;
+    public UISprite costSprite;
+    public UILabel costLabel;
+    public UISprite iconSprite;
+}

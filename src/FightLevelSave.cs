@@ -1,0 +1,6 @@
+public class FightLevelSave
+{
+    public int id;
+    public int lv;
+    public Personality personality;
+}

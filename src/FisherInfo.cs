@@ -1,0 +1,5 @@
+public class FisherInfo
+{
+    public int id;
+    public int level;
+}

@@ -1,0 +1,5 @@
+public class FurnitureInfo
+{
+    public int id;
+    public int price;
+}

@@ -1,0 +1,5 @@
+public class FurnitureSave
+{
+    public int id;
+    public int lv;
+}

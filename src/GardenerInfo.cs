@@ -1,0 +1,6 @@
+public class GardenerInfo
+{
+    public int id;
+    public int level;
+    public int sleep;
+}

@@ -1,0 +1,4 @@
+public class LiveNess
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class Mystery
+{
+    public int id;
+}

@@ -1,0 +1,6 @@
+public class Nut
+{
+    public int id;
+    public CatQuality quality;
+    public NutPersonality personality;
+}

@@ -1,0 +1,5 @@
+public class NutSave
+{
+    public int id;
+    public int count;
+}

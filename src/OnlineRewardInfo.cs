@@ -1,0 +1,8 @@
+public class OnlineRewardInfo
+{
+    public int id;
+    public RewardType rewardtype;
+    public int targetid;
+    public int needtime;
+    public int count;
+}

@@ -1,0 +1,11 @@
+namespace TVGDefine
+{
+}
+
+namespace Globals
+{
+    public static class Quality
+    {
+        public const CatQuality PURPLE = CatQuality.A;
+    }
+}

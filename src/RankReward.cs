@@ -1,0 +1,4 @@
+public class RankReward
+{
+    public int TargetRank;
+}

@@ -1,0 +1,5 @@
+public class SceneBagSave
+{
+    public int id;
+    public int hasbuy;
+}

@@ -1,0 +1,5 @@
+public class TipInfo
+{
+    public int step;
+    public string tip;
+}

@@ -1,0 +1,6 @@
+public class ToyInfo
+{
+    public int id;
+    public int quality;
+    public int price;
+}

@@ -1,0 +1,6 @@
+public class ToySave
+{
+    public int id;
+    public int lv;
+    public int skillid;
+}

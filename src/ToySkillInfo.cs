@@ -1,0 +1,4 @@
+public class ToySkillInfo
+{
+    public int id;
+}

@@ -1,0 +1,5 @@
+public struct nguisprite
+{
+    public string atlasname;
+    public string spritename;
+}
