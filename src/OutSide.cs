@@ -11,6 +11,14 @@ public class OutSide
         return _instance;
     }
 
+    /// <summary>
+    /// Shows the cats outside the house; the game's start calls it.
+    /// </summary>
+    public void Init()
+    {
+        throw new System.NotImplementedException("issue D");
+    }
+
     public void RefreshCatState()
     {
         throw new System.NotImplementedException("issue D");
