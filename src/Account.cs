@@ -55,4 +55,26 @@ public class Account
     public int vip;
     public int monthcount;
     public int supermonthcount;
+    public int goldfish;
+    public int silverfish;
+    public int can;
+    public int eggticket;
+    public int totalmoney;
+    public DateTime monthcardtime;
+    public DateTime supermonthcardtime;
+    public DateTime weekcardtime;
+    public DateTime superweekcardtime;
+    // Shop item ids bought at least once.
+    public List<int> firstcharge = new List<int>();
+    // Weekly single recharge promotion: items bought (1..21) and gifts taken, 1 each.
+    public List<int> cantakesinglegoldfish = new List<int>();
+    public List<int> takesinglegoldfishgift = new List<int>();
+    public int totalgoldfishact;
+    public List<int> actgiftbuy = new List<int>();
+    public bool gift01;
+    public bool gift02;
+    public int soundon;
+    public int musicon;
+    // The three star chests of each chapter in order, 1 when claimed.
+    public List<int> levelreward = new List<int>();
 }

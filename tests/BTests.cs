@@ -1,0 +1,126 @@
+// Issue B: the start, the two databases and the data rules the other screens rest on.
+using System;
+using System.Collections.Generic;
+using Xunit;
+
+public class BTests
+{
+    static DataManager Data
+    {
+        get { return DataManager.GetInstance(); }
+    }
+
+    // Reads the save again from its file, as the next start would.
+    static Account Reload()
+    {
+        Data.LoadSaveData();
+        return Data.catsavedata.account;
+    }
+
+    static DailyBagSave LoginBag()
+    {
+        foreach (DailyBagSave bag in Data.catsavedata.dailybagssave)
+        {
+            if (Data.GetDailyMission(bag.id).type == 16)
+            {
+                return bag;
+            }
+        }
+        return null;
+    }
+
+    [Fact]
+    public void StartLoadsDataAndLogsInOncePerDay()
+    {
+        TestGame.FreshSave();
+        TestGame.Run("add GameManager");
+        Assert.True(Data.initlocal && Data.initsave);
+        Assert.Equal(240, Data.catdata.fightlevelsinfo.Count);
+        Assert.Equal(CatQuality.A, Data.GetCat(Data.randomCatByQuality(CatQuality.A, false, true)).quality);
+        Assert.Equal(1, Data.GetCatSave(18).lv);
+        Assert.Equal("18,0,0,0,0", Data.catsavedata.account.battlemember);
+        Assert.Equal(DateTime.Now.Date, DateTime.Parse(Reload().logintime).Date);
+        Assert.Equal(1, LoginBag().currentcount);
+        // A start on the saved game of the same day does not log in again.
+        TestGame.Run("add GameManager");
+        Assert.Equal(1, LoginBag().currentcount);
+    }
+
+    [Fact]
+    public void CleanCountsOfAbsoluteAndChapterIdsAreOneEntry()
+    {
+        TestGame.FreshSave();
+        Data.setCleanCount(2, 13, 0);
+        Assert.Equal(0, Data.getCleanCount(2, 3));
+        Assert.Equal(25, Data.getCleanCanUseCountToday());
+        // ResetCleanCount passes the 1..10 form: level 13 at four stars is refilled and its reset counted.
+        Data.SetFightLevel(13, Personality.CLEVER, 4);
+        Data.ResetCleanCount(2);
+        Reload();
+        Assert.Equal(5, Data.getCleanCount(2, 13));
+        Assert.Equal(1, Data.getResetCleanCount(2, 13));
+        Assert.Equal(5, Data.getCleanCount(2, 12));
+        Assert.Equal(25, Data.getCleanCanUseCountToday());
+    }
+
+    [Fact]
+    public void IsMoneyEnoughSpendsOnlyWhatThereIs()
+    {
+        TestGame.FreshSave();
+        Assert.True(GameManager.IsMoneyEnough(CostType.GOLDFISH, 30));
+        Assert.False(GameManager.IsMoneyEnough(CostType.GOLDFISH, 71, true));
+        Assert.True(GameManager.IsMoneyEnough(CostType.NONE, 500));
+        Assert.True(GameManager.IsMoneyEnough(CostType.HP, 5));
+        Assert.False(GameManager.IsMoneyEnough(CostType.HP, 1));
+        Account account = Reload();
+        Assert.Equal(70, account.goldfish);
+        Assert.Equal(0, account.hp);
+    }
+
+    [Fact]
+    public void FavorRaisesLevelsAndAdopts()
+    {
+        TestGame.FreshSave();
+        Assert.False(Data.AddCatFavor(19, 4));
+        Assert.True(Data.AddCatFavor(19, 7));
+        Assert.True(Data.AddCatFavor(18, 1000));
+        Reload();
+        Assert.Equal(1, Data.GetCatSave(19).lv);
+        Assert.Equal(1, Data.GetCatSave(19).favor);
+        Assert.Equal(GameManager.catmaxlevel, Data.GetCatSave(18).lv);
+        Assert.Equal(0, Data.GetCatSave(18).favor);
+        Assert.Equal(0, Data.GetCatSave(0).id);
+    }
+
+    [Fact]
+    public void CardsStartFromNowOrExtend()
+    {
+        TestGame.FreshSave();
+        Assert.False(VIPData.GetInstance().isMonthCardOrSuperCard());
+        Data.SetWeekCardEndTime();
+        Assert.True(VIPData.GetInstance().isMonthCardOrSuperCard());
+        Assert.InRange((Data.GetWeekCardTime() - DateTime.Now).TotalDays, 6.99, 7);
+        Data.SetWeekCardEndTime();
+        Data.SetSuperMonthCardEndTime();
+        Account account = Reload();
+        Assert.InRange((Data.GetWeekCardTime() - DateTime.Now).TotalDays, 13.99, 14);
+        Assert.InRange((Data.GetSuperMonthCatdTime() - DateTime.Now).TotalDays, 29.99, 30);
+        Assert.Equal(14, account.monthcount);
+        Assert.Equal(30, account.supermonthcount);
+    }
+
+    [Fact]
+    public void VipLevelFollowsMoneyPaid()
+    {
+        TestGame.FreshSave();
+        Data.SetTotalMoneyCount(30);
+        Data.SetVIPLevel();
+        Assert.Equal(2, Data.GetVIPLevel());
+        Data.SetTotalMoneyCount(40);
+        Data.SetVIPLevel();
+        Reload();
+        Assert.Equal(3, Data.GetVIPLevel());
+        Assert.Equal(4, VIPData.GetInstance().GetResetCleanCurrent());
+        Assert.Equal(60, Data.GetVipBattleCount());
+    }
+}
