@@ -12,8 +12,11 @@ public class FxManager
         return _instance;
     }
 
+    /// <summary>
+    /// The effect goes away.
+    /// </summary>
     public void Despawn(Transform t)
     {
-        throw new System.NotImplementedException("issue C");
+        Object.Destroy(t.gameObject);
     }
 }

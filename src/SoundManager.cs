@@ -1,11 +1,19 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 /// <summary>
-/// Plays the sounds and the background music.
+/// Plays the sounds and the background music. There is no sound device here: it records what plays and logs it.
 /// </summary>
 public class SoundManager
 {
     private static SoundManager _instance = new SoundManager();
     public static bool openBackgroundMusic = true;
     public static bool openGameSound = true;
+    // The sounds played, in order.
+    public List<string> sounds = new List<string>();
+    public string backgroundMusic;
+    public float volume = 1f;
+    public bool isPlayingBackgroundMusic;
 
     public static SoundManager GetInstance()
     {
@@ -14,16 +22,27 @@ public class SoundManager
 
     public void PlaySound(string name)
     {
-        throw new System.NotImplementedException("issue C");
+        if (!openGameSound)
+        {
+            return;
+        }
+        sounds.Add(name);
+        Debug.Log("音效 " + name);
     }
 
+    /// <summary>
+    /// The music changes; it plays when the music switch is on.
+    /// </summary>
     public void SetBackgroundMusic(string name, float volume = 1f)
     {
-        throw new System.NotImplementedException("issue C");
+        backgroundMusic = name;
+        this.volume = volume;
+        SetPlayBackgroundMusic(openBackgroundMusic);
     }
 
     public void SetPlayBackgroundMusic(bool b)
     {
-        throw new System.NotImplementedException("issue C");
+        isPlayingBackgroundMusic = b;
+        Debug.Log((b ? "播放背景音乐 " : "停止背景音乐 ") + backgroundMusic);
     }
 }

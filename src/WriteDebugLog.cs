@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Writes debug lines to a log.
 /// </summary>
@@ -5,6 +7,6 @@ public static class WriteDebugLog
 {
     public static void debuglog(string msg)
     {
-        throw new System.NotImplementedException("issue C");
+        Debug.Log(msg);
     }
 }
