@@ -129,9 +129,10 @@ public class UIControl : MonoBehaviour
 
     IEnumerator Fly(Transform t, Vector3 from, Vector3 to, float time)
     {
-        for (float passed = 0; passed < time && t; passed += Time.deltaTime)
+        float k = 0;
+        while (t && k < 1)
         {
-            float k = passed / time;
+            k = System.Math.Min(k + Time.deltaTime / time, 1f);
             t.position = new Vector3(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
             yield return null;
         }

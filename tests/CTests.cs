@@ -19,10 +19,12 @@ public class CTests
     {
         HostGame host = Host();
         NoticePanel.GetInstance().Notice01("支付失败~");
+        GameObject notice = GameObject.Find(Notice + "Notice01");
         Assert.Equal("支付失败~", host.Label(Notice + "Notice01/Label"));
+        Assert.Same(notice, UIControl.GetInstance().panelList[UIControl.GetInstance().panelList.Count - 1]);
         TestGame.Run("key Enter");
-        Assert.Null(GameObject.Find(Notice + "Notice01"));
-        Assert.DoesNotContain(GameObject.Find("UI Root/Common/NoticePanel(Clone)"), UIControl.GetInstance().panelList);
+        Assert.False(notice.activeSelf);
+        Assert.DoesNotContain(notice, UIControl.GetInstance().panelList);
     }
 
     [Fact]
