@@ -1,14 +1,43 @@
 using UnityEngine;
 
 /// <summary>
-/// A cat walking outside the house.
+/// A cat walking outside the house, with the need it has now; a click on its need bubble opens
+/// FeedPanel for that need.
 /// </summary>
 public class CatOutside : MonoBehaviour
 {
     public bool hasfeed;
+    public CatNeedType need;
+    public CatInfo catinfo;
+
+    public void Init(CatInfo ci)
+    {
+        catinfo = ci;
+        Transform cat = OutSide.GetInstance().pool.Spawn("Cat0" + ci.id);
+        cat.parent = transform;
+        cat.localPosition = Vector3.zero;
+        cat.FindChild("Skeleton").GetComponent<SkeletonAnimation>().state.SetAnimation(0, ci.tujiananim, true);
+        transform.FindChild("need").GetComponent<UIEventListener>().onClick = OnClick;
+        RandomNeed();
+    }
+
+    /// <summary>
+    /// A new need of one of the three kinds, drawn in the bubble with the picture of its first option.
+    /// </summary>
+    public void RandomNeed()
+    {
+        hasfeed = false;
+        need = (CatNeedType)Random.Range((int)CatNeedType.FOOD, (int)CatNeedType.SHOWER + 1);
+        transform.FindChild("need/icon").GetComponent<UISprite>().spriteName = DataManager.GetInstance().GetCatNeed(need, 1).NeedImage;
+    }
+
+    private void OnClick(GameObject obj)
+    {
+        FeedPanel.GetInstance().Refresh(catinfo, need, this);
+    }
 
     public void DestroyUI()
     {
-        throw new System.NotImplementedException("issue D");
+        transform.FindChild("need").gameObject.SetActive(false);
     }
 }

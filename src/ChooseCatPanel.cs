@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 /// <summary>
-/// Choosing a cat outside.
+/// Choosing a cat outside with the remote: its view is OutSide's, whose need bubbles are the buttons.
 /// </summary>
 public class ChooseCatPanel : PanelBase
 {
@@ -10,8 +13,20 @@ public class ChooseCatPanel : PanelBase
         return _instance;
     }
 
+    /// <summary>
+    /// The remote moves over the need bubbles that show, so a cat that was fed can no longer be chosen.
+    /// </summary>
     public void RefreshState()
     {
-        throw new System.NotImplementedException("issue D");
+        List<TVBtn> btns = new List<TVBtn>();
+        foreach (Transform cat in transform.FindChild("Cats"))
+        {
+            Transform need = cat.FindChild("need");
+            if (need.gameObject.activeSelf)
+            {
+                btns.Add(need.GetComponent<TVBtn>());
+            }
+        }
+        transform.GetComponent<ControlUITV>().refreshButtonsTable(btns.ToArray(), btns.Count, 4);
     }
 }

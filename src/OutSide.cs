@@ -1,10 +1,16 @@
+using UnityEngine;
+
 /// <summary>
-/// The cats outside the house.
+/// The cats outside the house: each cat of the save that has appeared or is adopted walks here with a
+/// need, and a click on its need bubble opens FeedPanel. Also holds the pool of the cats' art.
 /// </summary>
 public class OutSide
 {
     private static OutSide _instance = new OutSide();
     public PathologicalGames.SpawnPool pool;
+
+    private Transform transform;
+    private float refreshneedtimer;
 
     public static OutSide GetInstance()
     {
@@ -16,21 +22,90 @@ public class OutSide
     /// </summary>
     public void Init()
     {
-        throw new System.NotImplementedException("issue D");
+        Transform perpath = UIControl.GetInstance().transform.FindChild("Common");
+        if (perpath.FindChild("OutSide(Clone)"))
+            GameObject.Destroy(perpath.FindChild("OutSide(Clone)").gameObject);
+        GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/OutSide/OutSide"), perpath) as GameObject;
+        transform = go.transform;
+        go.AddComponent<MonoComponent>().OnUpdate = Update;
+        pool = transform.FindChild("pool").GetComponent<PathologicalGames.SpawnPool>();
+        foreach (CatInfo info in DataManager.GetInstance().catdata.catsinfo)
+        {
+            GameObject prefab = Resources.Load("Prefabs/Cat/Cat0" + info.id) as GameObject;
+            pool.prefabs["Cat0" + info.id] = prefab.transform;
+        }
+        AccountPanel.GetInstance().Init();
+        OutSideOperationPanel.GetInstance().Init();
+        Transform template = transform.FindChild("Cat");
+        foreach (CatSave save in DataManager.GetInstance().catsavedata.catssave)
+        {
+            if (save.appear || save.lv > 0)
+            {
+                GameObject cat = GameObject.Instantiate(template.gameObject, transform.FindChild("Cats")) as GameObject;
+                cat.name = "Cat0" + save.id;
+                cat.SetActive(true);
+                cat.GetComponent<CatOutside>().Init(DataManager.GetInstance().GetCat(save.id));
+            }
+        }
+        RefreshToy();
+        ChooseCatPanel.GetInstance().transform = transform;
+        ChooseCatPanel.GetInstance().RefreshState();
+        UIControl.GetInstance().AddPanelUITV(go);
     }
 
+    /// <summary>
+    /// A cat shows its need bubble until it is fed, and only while today's interactions are under the
+    /// day's maximum.
+    /// </summary>
     public void RefreshCatState()
     {
-        throw new System.NotImplementedException("issue D");
+        bool canplay = DataManager.GetInstance().catsavedata.account.playcatcount < DataManager.GetInstance().getMaxPlayCatCount();
+        foreach (Transform cat in transform.FindChild("Cats"))
+        {
+            cat.FindChild("need").gameObject.SetActive(canplay && !cat.GetComponent<CatOutside>().hasfeed);
+        }
     }
 
+    /// <summary>
+    /// Fed cats want something again 60 s after the last feeding.
+    /// </summary>
     public void resetrefreshneedtimer()
     {
-        throw new System.NotImplementedException("issue D");
+        refreshneedtimer = 60;
     }
 
+    private void Update(float deltatime)
+    {
+        if (refreshneedtimer <= 0)
+        {
+            return;
+        }
+        refreshneedtimer -= deltatime;
+        if (refreshneedtimer <= 0)
+        {
+            foreach (Transform cat in transform.FindChild("Cats"))
+            {
+                CatOutside c = cat.GetComponent<CatOutside>();
+                if (c.hasfeed)
+                {
+                    c.RandomNeed();
+                }
+            }
+            RefreshCatState();
+            ChooseCatPanel.GetInstance().RefreshState();
+        }
+    }
+
+    /// <summary>
+    /// The toys owned stand outside; each raises the day's interactions, so the cats' state is
+    /// refreshed too.
+    /// </summary>
     public void RefreshToy()
     {
-        throw new System.NotImplementedException("issue D");
+        foreach (ToySave save in DataManager.GetInstance().catsavedata.toysave)
+        {
+            transform.FindChild("Toys/Toy0" + save.id).gameObject.SetActive(save.lv > 0);
+        }
+        RefreshCatState();
     }
 }
