@@ -5,6 +5,7 @@ using System.Net;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 public class GetSeverTime
 {
@@ -28,13 +29,13 @@ public class GetSeverTime
 	}
 
 
-	Queue<HttpGetStringQueueInfo> httpgetstringqueue = new Queue<HttpGetStringQueueInfo> ();
+	// Filled on the worker threads of the answers, emptied on the main thread: a queue safe across threads.
+	ConcurrentQueue<HttpGetStringQueueInfo> httpgetstringqueue = new ConcurrentQueue<HttpGetStringQueueInfo> ();
 
 	public void Update ()
 	{
-		while (httpgetstringqueue.Count > 0) {
-
-			HttpGetStringQueueInfo info = httpgetstringqueue.Dequeue ();
+		HttpGetStringQueueInfo info;
+		while (httpgetstringqueue.TryDequeue (out info)) {
 			info.action (info.html);
 		}
 	}
@@ -70,7 +71,7 @@ public class GetSeverTime
 		}));
 	}
 
-	void GetForHttp (string url, Action<string> action)
+	public void GetForHttp (string url, Action<string> action)
 	{
 		WebRequest wRequest = WebRequest.Create (url);
 		wRequest.Timeout = 5000;
@@ -88,8 +89,8 @@ public class GetSeverTime
 			string retString = reader.ReadToEnd ();
 			stream.Close ();
 			info.html = retString;
+			// Mended: Update () here ran the action on this worker thread; the main thread's Update runs it.
 			httpgetstringqueue.Enqueue (info);
-			Update ();
 		} catch (Exception ex) {
 			info.html = "Error";
 			httpgetstringqueue.Enqueue (info);

@@ -9,13 +9,16 @@ public class HttpProxy : MonoBehaviour
 
 	WebProxy myProxy;
 	public bool proxyState = true;
+	public string proxyHost = "203.0.113.28";
+	public int proxyPort = 10011;
+	public string url = "xxx";
 
 
 	void Start()
 	{
-		myProxy = new WebProxy ("203.0.113.28", 10011);
+		myProxy = new WebProxy (proxyHost, proxyPort);
 
-		HttpWebRequest mywebReq = (HttpWebRequest)HttpWebRequest.Create ("xxx");
+		HttpWebRequest mywebReq = (HttpWebRequest)HttpWebRequest.Create (url);
 		if (proxyState) {
 			//设置用到的代理服务器
 			mywebReq.Proxy = myProxy;
