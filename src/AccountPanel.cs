@@ -30,6 +30,7 @@ public class AccountPanel : PanelBase
         transform = go.transform;
         go.AddComponent<MonoComponent>().OnUpdate = Update;
         hp.Add(transform.FindChild("hp/Label").GetComponent<UILabel>());
+        Update(0);
         RefVipLevel();
         RefYueKa();
         RefHeadIcon();

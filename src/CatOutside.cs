@@ -22,13 +22,14 @@ public class CatOutside : MonoBehaviour
     }
 
     /// <summary>
-    /// A new need of one of the three kinds, drawn in the bubble with the picture of its first option.
+    /// A new need of one of the three kinds; the bubble says one of its lines.
     /// </summary>
     public void RandomNeed()
     {
         hasfeed = false;
         need = (CatNeedType)Random.Range((int)CatNeedType.FOOD, (int)CatNeedType.SHOWER + 1);
-        transform.FindChild("need/icon").GetComponent<UISprite>().spriteName = DataManager.GetInstance().GetCatNeed(need, 1).NeedImage;
+        CatNeed cn = DataManager.GetInstance().GetCatNeed(need);
+        transform.FindChild("need/Label").GetComponent<UILabel>().text = cn.talklist[Random.Range(0, cn.talklist.Count)];
     }
 
     private void OnClick(GameObject obj)

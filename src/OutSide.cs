@@ -22,9 +22,12 @@ public class OutSide
     /// </summary>
     public void Init()
     {
+        if (transform)
+        {
+            UIControl.GetInstance().ClosePanelUITV(transform.gameObject);
+            GameObject.Destroy(transform.gameObject);
+        }
         Transform perpath = UIControl.GetInstance().transform.FindChild("Common");
-        if (perpath.FindChild("OutSide(Clone)"))
-            GameObject.Destroy(perpath.FindChild("OutSide(Clone)").gameObject);
         GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/OutSide/OutSide"), perpath) as GameObject;
         transform = go.transform;
         go.AddComponent<MonoComponent>().OnUpdate = Update;
@@ -50,7 +53,8 @@ public class OutSide
         RefreshToy();
         ChooseCatPanel.GetInstance().transform = transform;
         ChooseCatPanel.GetInstance().RefreshState();
-        UIControl.GetInstance().AddPanelUITV(go);
+        // The outside is the bottom of the remote's stack: it has the keys when no panel is open.
+        UIControl.GetInstance().panelList.Insert(0, go);
     }
 
     /// <summary>
