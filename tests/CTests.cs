@@ -7,10 +7,18 @@ public class CTests
 {
     const string Notice = "UI Root/Common/NoticePanel(Clone)/";
 
+    // The booted game with the remote on, no cat notice queued and no notice left open by another test.
     static HostGame Host()
     {
         HostGame host = TestGame.Host;
         UIControl.CanResponseKeyControlUITV = true;
+        NoticePanel.GetInstance().noticeList.Clear();
+        NoticePanel.GetInstance().Init();
+        foreach (Transform notice in NoticePanel.GetInstance().transform)
+        {
+            notice.gameObject.SetActive(false);
+            UIControl.GetInstance().ClosePanelUITV(notice.gameObject);
+        }
         return host;
     }
 
@@ -76,6 +84,25 @@ public class CTests
         TestGame.Run("key Enter");
         Assert.Null(GameObject.Find(Notice + "Notice07"));
         Assert.Empty(NoticePanel.GetInstance().noticeList);
+    }
+
+    [Fact]
+    public void RewardPanelListsNamesAndCountsAndOkCloses()
+    {
+        HostGame host = Host();
+        const string Panel = "UI Root/Common/NoticeRewardPanel(Clone)/";
+        List<rewardInfo> rewards = new List<rewardInfo>();
+        rewards.Add(new rewardInfo { type = RewardType.GOLDFISH, count = 100 });
+        rewards.Add(new rewardInfo { type = RewardType.SILVERFISH, count = 500 });
+        NoticeRewardPanel.GetInstance().refresh(rewards, "扫荡奖励");
+        rewards.RemoveAt(0);
+        NoticeRewardPanel.GetInstance().refresh(rewards, "每日礼包");
+        Assert.Equal("每日礼包", host.Label(Panel + "title"));
+        Assert.Equal("银鱼干", host.Label(Panel + "Grid/item1/nameLabel"));
+        Assert.Equal("X500", host.Label(Panel + "Grid/item1/countLabel"));
+        Assert.Null(GameObject.Find(Panel + "Grid/item2"));
+        TestGame.Run("key Enter");
+        Assert.Null(GameObject.Find("UI Root/Common/NoticeRewardPanel(Clone)"));
     }
 
     // A panel of six buttons in two rows of three, the last hidden; each records what it got.
