@@ -176,11 +176,16 @@ public class ControlUITV : MonoBehaviour
 
     /// <summary>
     /// Steps by rows and columns to the next shown button; at an edge it wraps round when the focused button
-    /// canEndToEnd, else stays.
+    /// canEndToEnd, else stays. A focused button outside the table gives the focus to the first one.
     /// </summary>
     private void Move(int dr, int dc)
     {
         int index = Array.IndexOf(btns, nowBtn, 0, count);
+        if (index < 0)
+        {
+            SetInitChooseBtn();
+            return;
+        }
         int rows = (count + columns - 1) / columns;
         int r = index / columns;
         int c = index % columns;
