@@ -9,7 +9,7 @@ using Xunit;
 
 public static class TestGame
 {
-    public const int ServerPort = 18090;
+    public static int ServerPort;
     static HostGame host;
 
     public static HostGame Host
@@ -20,6 +20,10 @@ public static class TestGame
             {
                 Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "catgame-tests-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(Application.persistentDataPath);
+                System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                free.Start();
+                ServerPort = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
                 new GameServer(ServerPort).Start();
                 Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + ServerPort + "/");
                 host = new HostGame();
