@@ -16,7 +16,7 @@ public class DTests
 
     static bool Shown(string path)
     {
-        return GameObject.Find(path) != null;
+        return GameObject.Find(path.TrimEnd('/')) != null;
     }
 
     static int Daily(int type)
@@ -116,6 +116,8 @@ public class DTests
         }
         Assert.Equal("免费", game.Label(Feed + "Option01/costLabel"));
         Assert.Equal("0/15", game.Label(Feed + "Favor/Label"));
+        GameObject panel = GameObject.Find(Feed.TrimEnd('/'));
+        Assert.Same(panel, UIControl.GetInstance().panelList[UIControl.GetInstance().panelList.Count - 1]);
         TestGame.Run("click " + Feed + "Option01");
         Assert.False(Shown(Feed + "Option01"));
         Assert.False(Shown(Out + "Cat018/need"));
@@ -127,6 +129,7 @@ public class DTests
         Assert.Equal("3/15", game.Label(Feed + "Favor/Label"));
         TestGame.Run("wait 3");
         Assert.False(Shown(Feed));
+        Assert.DoesNotContain(panel, UIControl.GetInstance().panelList);
         TestGame.Run("wait 55");
         Assert.True(Shown(Out + "Cat018/need"));
     }
