@@ -68,7 +68,7 @@ public class Account
     public List<int> firstcharge = new List<int>();
     // Weekly single recharge promotion: items bought (1..21) and gifts taken, 1 each.
     public List<int> cantakesinglegoldfish = new List<int>();
-    public List<int> takesinglegoldfishgift = new List<int>();
+    public List<int> takesinglegoldfish = new List<int>();
     public int totalgoldfishact;
     public List<int> actgiftbuy = new List<int>();
     public bool gift01;

@@ -298,7 +298,7 @@ public partial class DataManager
             a.supermonthcount = q.GetInteger("SuperMonthCount");
             a.firstcharge = IntList(q.GetString("FirstCharge"));
             a.cantakesinglegoldfish = IntList(q.GetString("CanTakeSingleGoldFish"));
-            a.takesinglegoldfishgift = IntList(q.GetString("TakeSingleGoldFishGift"));
+            a.takesinglegoldfish = IntList(q.GetString("TakeSingleGoldFishGift"));
             a.totalgoldfishact = q.GetInteger("TotalGoldFishAct");
             a.actgiftbuy = IntList(q.GetString("ActGiftBuy"));
             a.gift01 = q.GetInteger("Gift01") == 1;
@@ -655,8 +655,16 @@ public partial class DataManager
                 members[i] = 0;
             }
         }
-        catsavedata.account.battlemember = IntString(members);
-        SaveAccount("BattleMember", catsavedata.account.battlemember);
+        SetBattleMember(IntString(members));
+    }
+
+    /// <summary>
+    /// The team sent to the match: five cat ids, 0 for an empty slot.
+    /// </summary>
+    public void SetBattleMember(string members)
+    {
+        catsavedata.account.battlemember = members;
+        SaveAccount("BattleMember", members);
     }
 
     public void AddSilverFish(int count)
@@ -1002,8 +1010,8 @@ public partial class DataManager
 
     public void SetTakeSingleGoldFishGift()
     {
-        ClearFlags(catsavedata.account.takesinglegoldfishgift);
-        SaveAccount("TakeSingleGoldFishGift", IntString(catsavedata.account.takesinglegoldfishgift));
+        ClearFlags(catsavedata.account.takesinglegoldfish);
+        SaveAccount("TakeSingleGoldFishGift", IntString(catsavedata.account.takesinglegoldfish));
     }
 
     static void ClearFlags(List<int> list)

@@ -38,13 +38,14 @@ WITH RECURSIVE q(id) AS (SELECT 0 UNION ALL SELECT id + 1 FROM q WHERE id < 4),
 l(level) AS (SELECT 0 UNION ALL SELECT level + 1 FROM l WHERE level < 5)
 SELECT id, level, level * 5 FROM q, l;
 
--- Levels 1..60 at lv 1..4: chapter n ((id-1)/10+1) fights on personality n, chapter 6 on 6 (RANDOM).
+-- Levels 1..60 at lv 1..4: chapter n ((id-1)/10+1) of 1..5 fights on personality n, chapter 6 on each in turn.
+-- No level is RANDOM (6): the level's power on it (getOnePerMoeTotal) would read a sixth startmoe, which a cat cannot have.
 -- dropList: silverfish always, goldfish at 30%; five cat slots, catList[2] always cat 19, more slots filled in later chapters.
 CREATE TABLE fightlevelsinfo(id INTEGER, lv INTEGER, name TEXT, personality INTEGER, dropList TEXT, catList TEXT, level TEXT, friendshiplevel TEXT, skilllvList TEXT);
 INSERT INTO fightlevelsinfo
 WITH RECURSIVE i(id) AS (SELECT 1 UNION ALL SELECT id + 1 FROM i WHERE id < 60),
 l(lv) AS (SELECT 1 UNION ALL SELECT lv + 1 FROM l WHERE lv < 4)
-SELECT id, lv, '第' || id || '关', (id - 1) / 10 + 1,
+SELECT id, lv, '第' || id || '关', CASE WHEN id > 50 THEN (id - 1) % 5 + 1 ELSE (id - 1) / 10 + 1 END,
 '12,0,' || (id * 10 + lv * 10) || ',100;1,0,' || lv || ',30',
 '18,25,19,28,32',
 printf('%d,%d,%d,%d,%d', CASE WHEN id > 30 THEN min(30, (id - 29) / 2 + lv - 1) ELSE 0 END,
