@@ -159,13 +159,15 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The atlas of that name, made once and kept.
+    /// The atlas of that name, made once and kept (an asset, not shown in the scene).
     /// </summary>
     public static UIAtlas getAtlasByName(string name)
     {
         if (!atlases.ContainsKey(name))
         {
-            atlases.Add(name, new GameObject(name).AddComponent<UIAtlas>());
+            GameObject go = new GameObject(name);
+            go.SetActive(false);
+            atlases.Add(name, go.AddComponent<UIAtlas>());
         }
         return atlases[name];
     }

@@ -81,7 +81,8 @@ CREATE TABLE dailymissons(id INTEGER, type INTEGER);
 INSERT INTO dailymissons VALUES (1, 6), (2, 7), (3, 8), (4, 17), (5, 16), (6, 3), (7, 2), (8, 12);
 
 CREATE TABLE toysinfo(id INTEGER, quality INTEGER, price INTEGER);
-INSERT INTO toysinfo VALUES (1, 0, 0), (2, 0, 100), (3, 1, 200), (4, 0, 0), (5, 2, 300), (6, 1, 250);
+-- Toy 4 is the first online reward; 2, 3 and 5 are on offer in the toy shop.
+INSERT INTO toysinfo VALUES (2, 0, 100), (3, 1, 200), (4, 0, 0), (5, 2, 300);
 
 CREATE TABLE furnitures(id INTEGER, price INTEGER);
 INSERT INTO furnitures VALUES (1, 100);

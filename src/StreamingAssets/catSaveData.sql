@@ -44,7 +44,7 @@ INSERT INTO Cat VALUES
 (32, '布偶', 0, 0, 0, '0,0,0,0,0', '0,0,0,0,0', '0', '0', 0);
 
 CREATE TABLE Toy(ID INTEGER, Lv INTEGER, SkillID INTEGER);
-INSERT INTO Toy VALUES (1, 1, 0), (2, 0, 0), (3, 0, 0), (4, 0, 0), (5, 0, 0), (6, 0, 0);
+INSERT INTO Toy VALUES (2, 0, 0), (3, 0, 0), (4, 0, 0), (5, 0, 0);
 
 CREATE TABLE Furniture(ID INTEGER, Lv INTEGER);
 INSERT INTO Furniture VALUES (1, 0);
