@@ -31,8 +31,6 @@ public class CatListPanel : PanelBase
             transform.FindChild("Team/Cat0" + i).GetComponent<UIEventListener>().onClick += OnClick;
         }
         grid = transform.FindChild("Scroll View/UIGrid");
-        // The remote starts in the cat list.
-        transform.GetComponent<ControlUITV>().DefaultUITV = transform.FindChild("Scroll View").GetComponent<ControlUITV>();
         ResetCats();
     }
 
@@ -76,7 +74,6 @@ public class CatListPanel : PanelBase
             }
         }
         GameManager.SortCat(savelist);
-        TVBtn[] btns = new TVBtn[savelist.Count];
         GameObject prefab = Resources.Load("Prefabs/UI/CatListPanel/CatItem") as GameObject;
         for (int i = 0; i < savelist.Count; i++)
         {
@@ -87,9 +84,7 @@ public class CatListPanel : PanelBase
             go.transform.FindChild("name").GetComponent<UILabel>().text = savelist[i].name;
             go.transform.FindChild("lv").GetComponent<UILabel>().text = "等级" + savelist[i].lv;
             go.GetComponent<UIEventListener>().onClick += OnClick;
-            btns[i] = go.GetComponent<TVBtn>();
         }
-        transform.FindChild("Scroll View").GetComponent<ControlUITV>().refreshButtonsTable(btns, btns.Length, 5);
         RefreshTeam();
     }
 
@@ -137,8 +132,8 @@ public class CatListPanel : PanelBase
         {
             Show(false);
             UIControl.GetInstance().ClosePanelUITV(transform.gameObject);
-            // The match's team power and icons follow the new team.
-            MatchReadyPanel.GetInstance().refreshbattleMember();
+            // The level that opened this list shows the new team's power.
+            MatchReadyPanel.GetInstance().Refresh(MatchReadyPanel.GetInstance().fightlevelinfo);
             return;
         }
         for (int i = 1; i <= 5; i++)
