@@ -31,7 +31,6 @@ public class CatListPanel : PanelBase
             transform.FindChild("Team/Cat0" + i).GetComponent<UIEventListener>().onClick += OnClick;
         }
         grid = transform.FindChild("Scroll View/UIGrid");
-        ResetCats();
     }
 
     public override void Show(bool b)
@@ -44,12 +43,12 @@ public class CatListPanel : PanelBase
     }
 
     /// <summary>
-    /// Shows the team with slot index chosen.
+    /// Shows the cats as they are now and the team, with slot index chosen.
     /// </summary>
     public void OpenPanel(int index)
     {
         slot = index;
-        RefreshTeam();
+        ResetCats();
     }
 
     /// <summary>
