@@ -1,5 +1,7 @@
+using UnityEngine;
+
 /// <summary>
-/// The daily login rewards.
+/// The daily login rewards; the seventh day gives the cat current7daycat.
 /// </summary>
 public class DailyRewardPanel : PanelBase
 {
@@ -7,11 +9,27 @@ public class DailyRewardPanel : PanelBase
 
     public static DailyRewardPanel GetInstance()
     {
+        if (_instance.transform == null)
+        {
+            Transform perpath = UIControl.GetInstance().transform.FindChild("Common");
+            _instance.transform = (GameObject.Instantiate(Resources.Load("Prefabs/UI/DailyRewardPanel/DailyRewardPanel"), perpath) as GameObject).transform;
+        }
         return _instance;
+    }
+
+    public override void Show(bool b)
+    {
+        base.Show(b);
+        if (b)
+        {
+            Refresh7dayIcon();
+        }
     }
 
     public void Refresh7dayIcon()
     {
-        throw new System.NotImplementedException("issue F");
+        CatInfo cat = DataManager.GetInstance().GetCat(DataManager.GetInstance().catsavedata.account.current7daycat);
+        transform.FindChild("day7/icon").GetComponent<UISprite>().spriteName = cat.image;
+        transform.FindChild("day7/name").GetComponent<UILabel>().text = cat.catname;
     }
 }

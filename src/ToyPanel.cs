@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The toys owned.
 /// </summary>
@@ -7,11 +9,25 @@ public class ToyPanel : PanelBase
 
     public static ToyPanel GetInstance()
     {
+        if (_instance.transform == null)
+        {
+            Transform perpath = UIControl.GetInstance().transform.FindChild("Common");
+            _instance.transform = (GameObject.Instantiate(Resources.Load("Prefabs/UI/ToyPanel/ToyPanel"), perpath) as GameObject).transform;
+        }
         return _instance;
+    }
+
+    public override void Show(bool b)
+    {
+        base.Show(b);
+        if (b)
+        {
+            ResetToys();
+        }
     }
 
     public void ResetToys()
     {
-        throw new System.NotImplementedException("issue F");
+        transform.FindChild("count").GetComponent<UILabel>().text = "玩具 " + DataManager.GetInstance().GetToyCount() + "/" + DataManager.GetInstance().catsavedata.toysave.Count;
     }
 }
