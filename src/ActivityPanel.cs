@@ -107,7 +107,7 @@ public class ActivityPanel : PanelBase
         {
             int id = GSDKpay.GetInstance().GetIdInMyShopList(act.conditions[i]);
             int index = int.Parse(GSDKpay.GetInstance().myShopList[id - 1][0]) - 2;
-            SetState(2, i, DataManager.GetInstance().catsavedata.account.takesinglegoldfishgift[index - 1] == 1, DataManager.GetInstance().catsavedata.account.cantakesinglegoldfish[index - 1] == 1);
+            SetState(2, i, DataManager.GetInstance().catsavedata.account.takesinglegoldfish[index - 1] == 1, DataManager.GetInstance().catsavedata.account.cantakesinglegoldfish[index - 1] == 1);
         }
     }
 

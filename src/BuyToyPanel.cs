@@ -22,7 +22,7 @@ public class BuyToyPanel : PanelBase
         base.Show(b);
         if (b)
         {
-            ResetToy(false);
+            ResetToy(true);
         }
     }
 

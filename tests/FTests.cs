@@ -182,6 +182,8 @@ public class FTests
         Assert.Equal(1, Data.GetCatSave(28).lv);
         Assert.True(Account.gift02);
         TestGame.Run("click " + Gift + "CloseBtn");
+        // The adoption notice the gift queued is not left to the next test.
+        NoticePanel.GetInstance().noticeList.Clear();
     }
 
     [Fact]
