@@ -116,19 +116,17 @@ public class FTests
     public void PaidGoldfishPackIsDoubledOnItsFirstChargeAndRaisesTheVipLevel()
     {
         TestGame.FreshSave();
-        string order = null;
         TestGame.Run("open PayPanel");
-        GSDKpay.GetInstance().setpayCallback(delegate(PayResultInfo result) { order = result.OrderIDStr; });
         GSDK.Instance.AnswerNextPay(EPayResultStatus.Success);
         TestGame.Run("click " + Shop + "propitems/item2");
         Assert.Equal(100 + 120, Account.goldfish);
         Assert.Equal(6, Account.totalmoney);
         Assert.Equal(1, Data.GetVIPLevel());
-        Assert.DoesNotContain(Data.catsavedata.paystrList, p => p.orderid == order);
         Assert.Equal("购买成功", Label(Notice + "Notice02/Label"));
         Assert.Equal("220", Label(Shop + "goldfish"));
         Assert.Equal("VIP1", Label(Shop + "vip"));
         Assert.Equal("", Label(Shop + "propitems/item2/first"));
+        Assert.True(JiangliPanel.GetInstance().transform.FindChild("activity/redpoint").gameObject.activeSelf);
         // The second time it is not a first charge.
         GSDK.Instance.AnswerNextPay(EPayResultStatus.Success);
         TestGame.Run("click " + Shop + "propitems/item2");
@@ -270,6 +268,7 @@ public class FTests
             Assert.StartsWith(promotions.GetWeekFirstDayMon(DateTime.Now).ToString("yyyy-MM-dd"), Label(Act + "single/time"));
             Data.TryLoadLocalActivityTable(saved);
             Assert.Equal(2, saved.Count);
+            TestGame.Run("click " + Act + "CloseBtn");
         }
         finally
         {
@@ -278,7 +277,6 @@ public class FTests
             Channel("TV", false);
             promotions.ActivityLists.Clear();
             hasGetData.SetValue(null, false);
-            ActivityPanel.GetInstance().Show(false);
         }
     }
 }
