@@ -1072,8 +1072,12 @@ public partial class DataManager
         db.Close();
     }
 
+    /// <summary>
+    /// The table is made again first: a failed load drops it before the rows are written anew.
+    /// </summary>
     public void InsertLocalActivityTable(ActivityList activity)
     {
+        CreatLocalActivityTable();
         List<string> rewards = new List<string>();
         foreach (List<rewardInfo> list in activity.rewardList)
         {
