@@ -242,6 +242,6 @@ public class ControlUITV : MonoBehaviour
 
     private bool IsShown(TVBtn btn)
     {
-        return btn && btn.gameObject.activeSelf;
+        return btn && btn.gameObject.activeInHierarchy;
     }
 }
