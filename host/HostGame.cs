@@ -8,6 +8,9 @@ using UnityEngine;
 public class HostGame
 {
     public const float FrameTime = 0.05f;
+    // The program runs its frames in real time, as Unity does, so answers from the network come in while it waits;
+    // the tests run them at once.
+    public bool realTime;
 
     public void Boot()
     {
@@ -24,6 +27,10 @@ public class HostGame
         for (float t = 0; t < seconds; t += FrameTime)
         {
             PlayerLoop.Frame(FrameTime);
+            if (realTime)
+            {
+                System.Threading.Thread.Sleep((int)(FrameTime * 1000));
+            }
         }
     }
 

@@ -6,6 +6,7 @@ public static class Program
     public static void Main(string[] args)
     {
         HostGame game = new HostGame();
+        game.realTime = true;
         game.Boot();
         string line;
         while ((line = Console.ReadLine()) != null)

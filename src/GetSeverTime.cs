@@ -89,7 +89,7 @@ public class GetSeverTime
 			string retString = reader.ReadToEnd ();
 			stream.Close ();
 			info.html = retString;
-			// Mended: Update () here ran the action on this worker thread; the main thread's Update runs it.
+			// The main thread's Update (from GameManager) runs the action, not this worker thread.
 			httpgetstringqueue.Enqueue (info);
 		} catch (Exception ex) {
 			info.html = "Error";
