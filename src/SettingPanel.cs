@@ -198,8 +198,8 @@ public class SettingPanel : PanelBase {
             musicbtn.transform.FindChild("Label").GetComponent<UILabel>().text = "已关闭";
         }
 
-	    SoundManager.openBackgroundMusic = DataManager.GetInstance().GetSoundOn() == 1;
-	    SoundManager.openGameSound = DataManager.GetInstance().GetMusicOn() == 1;
+	    SoundManager.openBackgroundMusic = DataManager.GetInstance().GetMusicOn() == 1;
+	    SoundManager.openGameSound = DataManager.GetInstance().GetSoundOn() == 1;
 	    SoundManager.GetInstance().SetPlayBackgroundMusic(SoundManager.openBackgroundMusic);
     }
 

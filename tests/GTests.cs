@@ -52,6 +52,9 @@ public class GTests
             Func<int> on = btn == "SoundBtn" ? (Func<int>)Data.GetSoundOn : Data.GetMusicOn;
             TestGame.Run("click " + Panel + "move/" + btn);
             Assert.Equal("已关闭", TestGame.Host.Label(Panel + "move/" + btn + "/Label"));
+            // The music switch stops the background music, the sound switch the game's sounds.
+            Assert.Equal(btn == "SoundBtn", SoundManager.GetInstance().isPlayingBackgroundMusic);
+            Assert.Equal(btn == "MusicBtn", SoundManager.openGameSound);
             Data.LoadSaveData();
             Assert.Equal(0, on());
             TestGame.Run("click " + Panel + "move/" + btn);
