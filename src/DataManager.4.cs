@@ -103,6 +103,41 @@ public partial class DataManager
             catdata.levelrewards.Add(l);
         }
         q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM onlinerewards ORDER BY needtime");
+        while (q.Step())
+        {
+            OnlineRewardInfo o = new OnlineRewardInfo();
+            o.id = q.GetInteger("id");
+            o.rewardtype = (RewardType)q.GetInteger("rewardtype");
+            o.targetid = q.GetInteger("targetid");
+            o.needtime = q.GetInteger("needtime");
+            o.count = q.GetInteger("count");
+            catdata.onlinerewards.Add(o);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM luckys");
+        while (q.Step())
+        {
+            LuckyInfo l = new LuckyInfo();
+            l.eggid = q.GetInteger("eggid");
+            l.random = q.GetInteger("random");
+            l.quality = (CatQuality)q.GetInteger("quality");
+            l.rewardtype = (RewardType)q.GetInteger("rewardtype");
+            l.count = q.GetInteger("count");
+            catdata.luckys.Add(l);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM sends");
+        while (q.Step())
+        {
+            SendInfo s = new SendInfo();
+            s.id = q.GetInteger("id");
+            s.missiontype = q.GetInteger("missiontype");
+            s.lv = q.GetInteger("lv");
+            s.needtime = q.GetInteger("needtime");
+            catdata.sends.Add(s);
+        }
+        q.Release();
         q = new SQLiteQuery(db, "SELECT * FROM dailymissons");
         while (q.Step())
         {
@@ -110,6 +145,78 @@ public partial class DataManager
             d.id = q.GetInteger("id");
             d.type = q.GetInteger("type");
             catdata.dailymissons.Add(d);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM toysinfo");
+        while (q.Step())
+        {
+            ToyInfo t = new ToyInfo();
+            t.id = q.GetInteger("id");
+            t.quality = q.GetInteger("quality");
+            t.price = q.GetInteger("price");
+            catdata.toysinfo.Add(t);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM furnitures");
+        while (q.Step())
+        {
+            FurnitureInfo f = new FurnitureInfo();
+            f.id = q.GetInteger("id");
+            f.price = q.GetInteger("price");
+            catdata.furnitures.Add(f);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM treesinfo");
+        while (q.Step())
+        {
+            TreeInfo t = new TreeInfo();
+            t.id = q.GetInteger("id");
+            t.randomcount = IntList(q.GetString("randomcount"));
+            t.randPersonality = IntList(q.GetString("randPersonality"));
+            t.randQuality = IntList(q.GetString("randQuality"));
+            catdata.treesinfo.Add(t);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM gardenersinfo");
+        while (q.Step())
+        {
+            GardenerInfo g = new GardenerInfo();
+            g.id = q.GetInteger("id");
+            g.level = q.GetInteger("level");
+            g.sleep = q.GetInteger("sleep");
+            catdata.gardenersinfo.Add(g);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM fishersinfo");
+        while (q.Step())
+        {
+            FisherInfo f = new FisherInfo();
+            f.id = q.GetInteger("id");
+            f.level = q.GetInteger("level");
+            catdata.fishersinfo.Add(f);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM tips");
+        while (q.Step())
+        {
+            TipInfo t = new TipInfo();
+            t.step = q.GetInteger("step");
+            t.tip = q.GetString("tip");
+            catdata.tips.Add(t);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM rankrewards ORDER BY TargetRank");
+        while (q.Step())
+        {
+            RankReward r = new RankReward();
+            r.TargetRank = q.GetInteger("TargetRank");
+            catdata.rankrewards.Add(r);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM shieldName");
+        while (q.Step())
+        {
+            catdata.shieldName.Add(q.GetString("name"));
         }
         q.Release();
         db.Close();

@@ -62,8 +62,48 @@ WITH RECURSIVE b(BigLv) AS (SELECT 1 UNION ALL SELECT BigLv + 1 FROM b WHERE Big
 t(neednum) AS (VALUES (10), (20), (30))
 SELECT BigLv, neednum, '1,0,' || (BigLv * neednum) || ';12,0,' || (BigLv * neednum * 10) FROM b, t;
 
--- Types: 6 food, 7 shower, 8 litter, 17 interactions, 16 login.
+-- needtime in seconds online.
+CREATE TABLE onlinerewards(id INTEGER, rewardtype INTEGER, targetid INTEGER, needtime INTEGER, count INTEGER);
+INSERT INTO onlinerewards VALUES (1, 1, 0, 60, 5), (2, 12, 0, 300, 100), (3, 3, 1, 600, 2);
+
+-- Egg 1 and egg 2; count is the favor of a cat or the number of nuts.
+CREATE TABLE luckys(eggid INTEGER, random INTEGER, quality INTEGER, rewardtype INTEGER, count INTEGER);
+INSERT INTO luckys VALUES
+(1, 40, 0, 0, 10), (1, 30, 1, 0, 10), (1, 15, 2, 0, 10), (1, 5, 3, 0, 10), (1, 10, 0, 3, 2),
+(2, 50, 2, 0, 20), (2, 30, 3, 0, 20), (2, 15, 4, 0, 20), (2, 5, 2, 3, 1);
+
+-- needtime in hours.
+CREATE TABLE sends(id INTEGER, missiontype INTEGER, lv INTEGER, needtime INTEGER);
+INSERT INTO sends VALUES (1, 1, 1, 1), (2, 1, 3, 4), (3, 2, 1, 2), (4, 2, 3, 8);
+
+-- Types: 6 food, 7 shower, 8 litter, 17 interactions, 16 login, 3 nuts, 2 garden, 12 friendship.
 CREATE TABLE dailymissons(id INTEGER, type INTEGER);
-INSERT INTO dailymissons VALUES (1, 6), (2, 7), (3, 8), (4, 17), (5, 16);
+INSERT INTO dailymissons VALUES (1, 6), (2, 7), (3, 8), (4, 17), (5, 16), (6, 3), (7, 2), (8, 12);
+
+CREATE TABLE toysinfo(id INTEGER, quality INTEGER, price INTEGER);
+-- Toy 4 is the first online reward; 2, 3 and 5 are on offer in the toy shop.
+INSERT INTO toysinfo VALUES (2, 0, 100), (3, 1, 200), (4, 0, 0), (5, 2, 300);
+
+CREATE TABLE furnitures(id INTEGER, price INTEGER);
+INSERT INTO furnitures VALUES (1, 100);
+
+CREATE TABLE treesinfo(id INTEGER, randomcount TEXT, randPersonality TEXT, randQuality TEXT);
+INSERT INTO treesinfo VALUES (1, '30,10', '1', '70,0,30');
+
+CREATE TABLE gardenersinfo(id INTEGER, level INTEGER, sleep INTEGER);
+INSERT INTO gardenersinfo VALUES (1, 1, 0), (1, 2, 10);
+
+CREATE TABLE fishersinfo(id INTEGER, level INTEGER);
+INSERT INTO fishersinfo VALUES (1, 1), (1, 2);
+
+-- step 1 for fewer than 5 cats, 2 from then on.
+CREATE TABLE tips(step INTEGER, tip TEXT);
+INSERT INTO tips VALUES (1, '多喂喂猫咪，好感度满了就能领养它哦'), (2, '四星关卡可以扫荡，快速获得奖励');
+
+CREATE TABLE rankrewards(TargetRank INTEGER);
+INSERT INTO rankrewards VALUES (10), (100), (1000);
+
+CREATE TABLE shieldName(name TEXT);
+INSERT INTO shieldName VALUES ('管理员'), ('客服');
 
 COMMIT;

@@ -47,13 +47,16 @@ CREATE TABLE Toy(ID INTEGER, Lv INTEGER, SkillID INTEGER);
 INSERT INTO Toy VALUES (2, 0, 0), (3, 0, 0), (4, 0, 0), (5, 0, 0);
 
 CREATE TABLE Furniture(ID INTEGER, Lv INTEGER);
+INSERT INTO Furniture VALUES (1, 0);
 
 CREATE TABLE DailyBag(ID INTEGER, CurrentCount INTEGER, Taken INTEGER);
-INSERT INTO DailyBag VALUES (1, 0, 0), (2, 0, 0), (3, 0, 0), (4, 0, 0), (5, 0, 0);
+INSERT INTO DailyBag VALUES (1, 0, 0), (2, 0, 0), (3, 0, 0), (4, 0, 0), (5, 0, 0), (6, 0, 0), (7, 0, 0), (8, 0, 0);
 
 CREATE TABLE AchieveBag(ID INTEGER, CurrentCount INTEGER, Taken INTEGER);
+INSERT INTO AchieveBag VALUES (1, 0, 0), (2, 0, 0);
 
 CREATE TABLE SceneBag(ID INTEGER, hasbuy INTEGER);
+INSERT INTO SceneBag VALUES (1, 0);
 
 CREATE TABLE Nut(ID INTEGER, Count INTEGER);
 CREATE TABLE MysterySave(ID INTEGER, hasbuy INTEGER, TargetID INTEGER);
