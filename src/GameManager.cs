@@ -18,7 +18,7 @@ public class GameManager : MonoBehaviour
     public static int moeTotalAdd = 1;
     // The difficulty test mode shows on every level.
     public static int fightLv = 1;
-    // The remote's centre key, which Unity on Android TV reports as key code 10.
+    // The remote's centre key.
     public static KeyCode DPAD_CENTER = (KeyCode)10;
 
     // Names and sprite names of the reward types, by RewardType value (a cat shows its own).

@@ -28,8 +28,8 @@ public class VIPRewardPanel : PanelBase {
 		 
 	}  
 	/// <summary>
-	/// This instance is created with new rather than added to a GameObject, so it has no transform
-	/// and Init or Refresh called on it would fail.
+	/// This instance is created with new rather than added to a GameObject; the game's start gives it
+	/// the transform of its view.
 	/// </summary>
 	static VIPRewardPanel _instance = new VIPRewardPanel ();
 	public static VIPRewardPanel GetInstance ()

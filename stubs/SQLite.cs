@@ -63,9 +63,7 @@ public class SQLiteQuery
 
     // NULL reads as 0 or null.
     public int GetInteger(string column) { int i = reader.GetOrdinal(column); return reader.IsDBNull(i) ? 0 : reader.GetInt32(i); }
-    public double GetDouble(string column) { int i = reader.GetOrdinal(column); return reader.IsDBNull(i) ? 0 : reader.GetDouble(i); }
     public string GetString(string column) { int i = reader.GetOrdinal(column); return reader.IsDBNull(i) ? null : reader.GetString(i); }
-    public bool IsNULL(string column) { return reader.IsDBNull(reader.GetOrdinal(column)); }
 
     public void Release()
     {

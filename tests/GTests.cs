@@ -83,16 +83,16 @@ public class GTests
         Assert.True(Shown("尚未领养"));
         Assert.Equal(Data.GetCat(18).image, Data.catsavedata.account.headicon);
 
-        // NEWCAT of stubs/GameServer/codes.txt brings cat 28.
+        // NEWCAT of stubs/GameServer/codes.txt brings cat 25.
         TestGame.Run("click " + Panel + "ChooseCat(Clone)/CloseBtn2");
         Redeem("NEWCAT");
-        Until(() => Data.GetCatSave(28).lv > 0);
-        TestGame.Run("click " + Panel + "move/ChangeBtn", "click " + Grid + "Cat04");
+        Until(() => Data.GetCatSave(25).lv > 0);
+        TestGame.Run("click " + Panel + "move/ChangeBtn", "click " + Grid + "Cat03");
         Assert.Null(GameObject.Find(Grid + "Cat01/duihao"));
-        Assert.NotNull(GameObject.Find(Grid + "Cat04/duihao"));
-        Assert.Equal(Data.GetCat(28).image, TestGame.Host.Node(Panel + "move/headicon").GetComponent<UISprite>().spriteName);
+        Assert.NotNull(GameObject.Find(Grid + "Cat03/duihao"));
+        Assert.Equal(Data.GetCat(25).image, TestGame.Host.Node(Panel + "move/headicon").GetComponent<UISprite>().spriteName);
         Data.LoadSaveData();
-        Assert.Equal(Data.GetCat(28).image, Data.catsavedata.account.headicon);
+        Assert.Equal(Data.GetCat(25).image, Data.catsavedata.account.headicon);
     }
 
     [Fact]
@@ -109,18 +109,18 @@ public class GTests
         Redeem("paytestclose");
         Assert.False(testitem.activeSelf);
 
-        // CATGIFT of stubs/GameServer/codes.txt: 100 goldfish and 500 silverfish, once per user.
-        int goldfish = Data.catsavedata.account.goldfish;
-        int silverfish = Data.catsavedata.account.silverfish;
-        Redeem("CATGIFT");
-        Until(() => Data.catsavedata.account.goldfish == goldfish + 100);
-        Assert.Equal(silverfish + 500, Data.catsavedata.account.silverfish);
+        // NUTGIFT of stubs/GameServer/codes.txt: 5 of nut 1 and 2 refresh tickets, once per user.
+        int nuts = Data.GetCountNut(1);
+        int tickets = Data.catsavedata.account.refreshticket;
+        Redeem("NUTGIFT");
+        Until(() => Data.GetCountNut(1) == nuts + 5);
+        Assert.Equal(tickets + 2, Data.catsavedata.account.refreshticket);
         Assert.True(Shown("激活码奖励"));
         Redeem("NOSUCHCODE");
         Until(() => Shown("激活码无效"));
-        Redeem("CATGIFT");
+        Redeem("NUTGIFT");
         Until(() => Shown("该激活码已使用"));
-        Assert.Equal(goldfish + 100, Data.catsavedata.account.goldfish);
+        Assert.Equal(nuts + 5, Data.GetCountNut(1));
     }
 
     [Fact]
@@ -174,14 +174,15 @@ public class GTests
     public void ProxyRoutineLogsThePageFetchedThroughTheProxy()
     {
         TestGame.FreshSave();
-        Proxy proxy = new Proxy(18091);
+        int port = TestGame.FreePort();
+        Proxy proxy = new Proxy(port);
         proxy.Start();
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
         Console.SetOut(log);
         try
         {
-            TestGame.Run("add HttpProxy proxyHost=127.0.0.1 proxyPort=18091 url=http://127.0.0.1:" + TestGame.ServerPort + "/api/gettimestamp");
+            TestGame.Run("add HttpProxy proxyHost=127.0.0.1 proxyPort=" + port + " url=http://127.0.0.1:" + TestGame.ServerPort + "/api/gettimestamp");
         }
         finally
         {

@@ -20,10 +20,7 @@ public static class TestGame
             {
                 Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "catgame-tests-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(Application.persistentDataPath);
-                System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-                free.Start();
-                ServerPort = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
-                free.Stop();
+                ServerPort = FreePort();
                 new GameServer(ServerPort).Start();
                 Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + ServerPort + "/");
                 host = new HostGame();
@@ -42,6 +39,15 @@ public static class TestGame
         File.Delete(Path.Combine(DataManager.persistendatapath, "catSaveData.db"));
         DataManager.GetInstance().LoadSaveData();
         return game;
+    }
+
+    public static int FreePort()
+    {
+        System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        return port;
     }
 
     public static void Run(params string[] commands)

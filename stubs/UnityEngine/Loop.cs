@@ -139,14 +139,12 @@ namespace UnityEngine
     {
         internal static double t;
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)t; } }
     }
 
     public enum KeyCode
     {
         None = 0,
         Return = 13,
-        Escape = 27,
         UpArrow = 1001,
         DownArrow = 1002,
         LeftArrow = 1003,
