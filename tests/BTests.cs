@@ -123,4 +123,43 @@ public class BTests
         Assert.Equal(4, VIPData.GetInstance().GetResetCleanCurrent());
         Assert.Equal(60, Data.GetVipBattleCount());
     }
+
+    [Fact]
+    public void SaveMethodsWriteTheColumnsTheLoaderReads()
+    {
+        TestGame.FreshSave();
+        Account before = Data.catsavedata.account;
+        int goldfish = before.goldfish, silverfish = before.silverfish, eggticket = before.eggticket;
+        Data.AddGoldFish(7);
+        Data.AddSilverFish(-5);
+        Data.AddEggTicket(2);
+        Data.AddCan(3);
+        before.rope += 2;
+        Data.AddToys();
+        Data.SetToyLevel(4, 1);
+        Data.SetFurnitureLevel(1, 1);
+        Data.DownBattleMember(18);
+        Data.BuyTheFirstCharge(3);
+        Data.BuyCanTakeSingleGoldFish(2);
+        Data.SetGift02(true);
+        Data.SetLevelRewardBigLv(2, 1);
+        Data.AddCatTotalGame(18, 1);
+        paystrInfo order = new paystrInfo();
+        order.orderid = "A1";
+        order.propid = "003";
+        Data.InsertPayStr(order);
+        Data.DeletePayStr("A1");
+        Account a = Reload();
+        Assert.Equal(new int[] { goldfish + 7, silverfish - 5, eggticket + 2, 3, 2 }, new int[] { a.goldfish, a.silverfish, a.eggticket, a.can, a.rope });
+        Assert.True(Data.hasToy(4));
+        Assert.Equal(1, Data.GetFurnitureSave(1).lv);
+        Assert.Equal("0,0,0,0,0", a.battlemember);
+        Assert.False(Data.isOnBattle(18));
+        Assert.Contains(3, a.firstcharge);
+        Assert.Equal(1, a.cantakesinglegoldfish[1]);
+        Assert.True(a.gift02);
+        Assert.Equal(new List<int> { 0, 1, 0 }, Data.GetLevelRewardBigLv(2));
+        Assert.Equal(1, Data.GetCatSave(18).gametotal[0]);
+        Assert.Empty(Data.catsavedata.paystrList);
+    }
 }
