@@ -29,8 +29,8 @@ public class GameManager : MonoBehaviour
     static Dictionary<string, UIAtlas> atlases = new Dictionary<string, UIAtlas>();
 
     /// <summary>
-    /// The game's start: data, shop, server time, the day's login, the card reward and the cats
-    /// outside.
+    /// The game's start: data, shop, server time, the day's login with its card reward, and the
+    /// cats outside.
     /// </summary>
     public void Start()
     {
@@ -51,16 +51,16 @@ public class GameManager : MonoBehaviour
             DataManager.GetInstance().Login();
             DataManager.GetInstance().resetClean();
             DataManager.GetInstance().RefreshLiveNess();
-        }
-        if (VIPData.GetInstance().isMonthCardOrSuperCard())
-        {
-            Transform perpath = UIControl.GetInstance().transform.FindChild("Common");
-            GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/UI/VIPRewardPanel/VIPRewardPanel"), perpath) as GameObject;
-            go.transform.localPosition = Vector3.zero;
-            go.transform.localScale = Vector3.one;
-            VIPRewardPanel.GetInstance().transform = go.transform;
-            VIPRewardPanel.GetInstance().Show(true);
-            UIControl.GetInstance().AddPanelUITV(go);
+            if (VIPData.GetInstance().isMonthCardOrSuperCard())
+            {
+                Transform perpath = UIControl.GetInstance().transform.FindChild("Common");
+                GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/UI/VIPRewardPanel/VIPRewardPanel"), perpath) as GameObject;
+                go.transform.localPosition = Vector3.zero;
+                go.transform.localScale = Vector3.one;
+                VIPRewardPanel.GetInstance().transform = go.transform;
+                VIPRewardPanel.GetInstance().Show(true);
+                UIControl.GetInstance().AddPanelUITV(go);
+            }
         }
         OutSide.GetInstance().Init();
     }

@@ -195,7 +195,7 @@ public class FTests
     }
 
     /// <summary>
-    /// The next start of the game: GameManager's start opens the card reward on a new view.
+    /// The next start of the game: on the day's first start GameManager's start opens the card reward on a new view.
     /// </summary>
     static void StartAgain()
     {
@@ -208,14 +208,13 @@ public class FTests
     }
 
     [Fact]
-    public void VipCardRewardPaysARunningCardOnceAndNothingWithoutOne()
+    public void VipCardRewardPaysARunningCardOnTheDaysFirstStartOnlyAndNothingWithoutClaims()
     {
         TestGame.FreshSave();
         Pay(1);
         StartAgain();
         Assert.Equal("剩余29天", Label(Vip + "normal/lasttime"));
         Assert.Equal("未开通", Label(Vip + "super/lasttime"));
-        VIPRewardPanel.GetInstance().Show(true);
         TestGame.Run("click " + Vip + "OkBtn");
         Assert.Equal(100 + 150 + 50, Account.goldfish);
         Assert.Equal(29, Account.monthcount);
@@ -223,10 +222,13 @@ public class FTests
         Assert.Null(GameObject.Find(Vip + "OkBtn"));
         // Its claims used up, the card shows as not opened and pays nothing.
         Data.SetmonthCount(0);
-        StartAgain();
+        VIPRewardPanel.GetInstance().Show(true);
         Assert.Equal("未开通", Label(Vip + "normal/lasttime"));
         TestGame.Run("click " + Vip + "OkBtn");
         Assert.Equal(300, Account.goldfish);
+        // A second start on the same day does not open it.
+        StartAgain();
+        Assert.Null(GameObject.Find(Vip + "OkBtn"));
     }
 
     [Fact]
