@@ -41,6 +41,7 @@ public class PayPanel : PanelBase
         base.Show(b);
         if (b)
         {
+            UIControl.GetInstance().AddPanelUITV(transform.gameObject);
             RefreshGoldFishLabel();
             RefreshVipInfo();
             RefreshAllItem();

@@ -203,6 +203,17 @@ public class ETests
     }
 
     [Fact]
+    public void ShopOpenedFromTheMatchTakesTheRemote()
+    {
+        Open(4);
+        Level(1);
+        TestGame.Run("click " + Ready + "CloseBtn", "click " + Levels + "OneKeyCleanBtn", "click " + Notice + "Notice04/YesBtn", "key Enter");
+        Assert.Equal("支付失败~", Said());
+        Assert.Null(GameObject.Find(Ready + "CloseBtn"));
+        TestGame.Run("click UI Root/Common/PayPanel(Clone)/CloseBtn", "click " + Levels + "CloseBtn3");
+    }
+
+    [Fact]
     public void StarChestPaysEachTierOnceWhenTheChapterHasItsStars()
     {
         Open(4, 1, 2, 3);
