@@ -160,8 +160,8 @@ public class HostGame
     }
 
     /// <summary>
-    /// What the game's other screens do to open one of these panels: Init where it has one, Show(true), and the
-    /// panel goes on the remote's stack.
+    /// What the game's other screens do to open one of these panels: Init where it has one, Show(true) (then the
+    /// chapters' stars for MatchPanel), and the panel goes on the remote's stack.
     /// </summary>
     void Open(string name)
     {
@@ -173,6 +173,10 @@ public class HostGame
             init.Invoke(panel, null);
         }
         panel.Show(true);
+        if (panel is MatchPanel)
+        {
+            ((MatchPanel)panel).refreshBigLvBtn();
+        }
         UIControl.GetInstance().AddPanelUITV(panel.transform.gameObject);
     }
 

@@ -62,6 +62,19 @@ public class ETests
     }
 
     [Fact]
+    public void OpeningTheMatchShowsEachChaptersStars()
+    {
+        Open(0);
+        Data.SetFightLevel(1, Personality.BEAUTIFUL, 3);
+        Data.SetFightLevel(2, Personality.BEAUTIFUL, 2);
+        TestGame.Run("open MatchPanel");
+        Transform chapters = MatchPanel.GetInstance().transform.FindChild("PersonalPanel/Scroll View/UIGrid");
+        Assert.Equal("5/40", chapters.FindChild("personalBtn01/stars/Label").GetComponent<UILabel>().text);
+        Assert.Equal("5/40", chapters.FindChild("levelreward01/stars/Label").GetComponent<UILabel>().text);
+        Assert.Equal("0/40", chapters.FindChild("levelreward02/stars/Label").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void ChapterOpensItsLevelsAsTheRecordAllows()
     {
         Open(2, 1);
