@@ -14,7 +14,8 @@ namespace GSDKUnityLib
     {
         public static GSDK Instance { get; } = new GSDK();
 
-        public string GSDKChannelName { get; set; } = "TV";
+        // The package's channel: the environment variable GSDK_CHANNEL when it is set, else "TV".
+        public string GSDKChannelName { get; set; } = Environment.GetEnvironmentVariable("GSDK_CHANNEL") ?? "TV";
         public string PackageVersionName { get; set; } = "1.0.0";
         public string ExchangeName { get; set; } = "Currency";
         public float ExchangeRate { get; set; } = 1f;

@@ -2,6 +2,8 @@
 // through GSDKpay and the panels as the game joins them. Only these tests make the payment stand-in answer paid.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using GSDKUnityLib;
 using GSDKUnityLib.Pay;
@@ -94,6 +96,45 @@ public class FTests
             GSDK.Instance.ExchangeRate = 1;
             RestoreChannel(week, superWeek);
         }
+    }
+
+    [Fact]
+    public void ProgramOnTheJsdxChannelSettingListsWeekCardsAndAPurchaseAttemptBuildsThePromotions()
+    {
+        TestGame.Host.ToString();
+        string persistent = Path.Combine(AppContext.BaseDirectory, "persistent");
+        if (Directory.Exists(persistent))
+        {
+            Directory.Delete(persistent, true);
+        }
+        ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\"");
+        start.Environment["GSDK_CHANNEL"] = "jsdxTV";
+        start.RedirectStandardInput = true;
+        start.RedirectStandardOutput = true;
+        using (Process program = Process.Start(start))
+        {
+            program.StandardInput.Write("open PayPanel\nclick " + Shop + "propitems/item2\nopen ActivityPanel\nscreen\n");
+            program.StandardInput.Close();
+            string shown = program.StandardOutput.ReadToEnd();
+            program.WaitForExit();
+            Assert.Contains(Shop + "propitems/item0/name: 周卡\n", shown);
+            Assert.Contains(Shop + "propitems/item1/name: 尊贵周卡\n", shown);
+            Assert.Contains(Notice + "Notice01/Label: 支付失败~", shown);
+            Assert.Contains("ActivityPanel(Clone)/single/item0/condition: 单笔充值10元", shown);
+            Assert.Contains("ActivityPanel(Clone)/total/item3/condition: 累计充值200元", shown);
+        }
+        SQLiteDB save = new SQLiteDB();
+        save.Open(Path.Combine(persistent, "catSaveData.db"));
+        SQLiteQuery rows = new SQLiteQuery(save, "SELECT * FROM LocalActivity");
+        int count = 0;
+        while (rows.Step())
+        {
+            count++;
+        }
+        rows.Release();
+        save.Close();
+        // One row a tier: the single promotion's one and the cumulative one's four.
+        Assert.Equal(5, count);
     }
 
     [Fact]
