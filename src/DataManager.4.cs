@@ -35,7 +35,29 @@ public partial class DataManager
             c.catname = q.GetString("catname");
             c.tujiananim = q.GetString("tujiananim");
             c.soundname = q.GetString("soundname");
+            c.skillList = IntList(q.GetString("skillList"));
+            c.toyid = q.GetInteger("toyid");
             catdata.catsinfo.Add(c);
+        }
+        q.Release();
+        q = new SQLiteQuery(db, "SELECT * FROM catskillsinfo");
+        while (q.Step())
+        {
+            CatSkillInfo k = new CatSkillInfo();
+            k.id = q.GetInteger("id");
+            k.addall = q.GetInteger("addall");
+            k.beautiful = q.GetInteger("beautiful");
+            k.handsome = q.GetInteger("handsome");
+            k.cute = q.GetInteger("cute");
+            k.clever = q.GetInteger("clever");
+            k.meek = q.GetInteger("meek");
+            k.addrandom = q.GetInteger("addrandom");
+            k.nomagic = q.GetInteger("nomagic");
+            k.add = q.GetInteger("add");
+            k.targetnum = q.GetInteger("targetnum");
+            k.note1 = q.GetString("note1");
+            k.note2 = q.GetString("note2");
+            catdata.catskillsinfo.Add(k);
         }
         q.Release();
         q = new SQLiteQuery(db, "SELECT * FROM nutsinfo");

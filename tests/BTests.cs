@@ -125,6 +125,24 @@ public class BTests
     }
 
     [Fact]
+    public void CatSkillsOfTheConfigRaiseThePowerAndEachToyHasItsCat()
+    {
+        TestGame.FreshSave();
+        Data.SetCatSkillLevel(18, 1, 3);
+        CatInfo cat = Data.GetCat(18);
+        int power = Data.getMoeTotal();
+        List<int> skills = cat.skillList;
+        cat.skillList = new List<int>();
+        int without = Data.getMoeTotal();
+        cat.skillList = skills;
+        // Skill 2 adds to beauty (12 at level 1) 20%, and 2% for each skill level above 1: 24% of 12, 2.
+        Assert.Equal(without + 2, power);
+        Assert.Equal("美丽提升24%", Data.getCatskillNote(18, 2, 3));
+        Assert.Equal(25, Data.GetCatByToy(4).id);
+        Assert.Equal(28, Data.GetCatByToy(5).id);
+    }
+
+    [Fact]
     public void SaveMethodsWriteTheColumnsTheLoaderReads()
     {
         TestGame.FreshSave();

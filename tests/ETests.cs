@@ -100,7 +100,7 @@ public class ETests
         Level(1);
         Assert.Equal("第1关", TestGame.Host.Label(Ready + "levelname"));
         Assert.Equal(Data.getMoeTotal() + "", TestGame.Host.Label(Ready + "Self/moe/Label"));
-        Assert.Equal("46", TestGame.Host.Label(Ready + "Them/moe/Label"));
+        Assert.Equal("47", TestGame.Host.Label(Ready + "Them/moe/Label"));
         Assert.Equal("12", TestGame.Host.Label(Ready + "Self/personalvalue"));
         Assert.Equal("10", TestGame.Host.Label(Ready + "Them/personalvalue"));
         Assert.Equal("银鱼干", TestGame.Host.Label(Ready + "Items/item01/name"));

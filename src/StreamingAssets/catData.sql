@@ -2,14 +2,23 @@
 -- Lists are text: "a,b,c"; rewards "type,target,count[,rand]" joined by ';' (RewardType and CatQuality as numbers).
 BEGIN;
 
--- Qualities: 19 C, 18 B, 25 A, 28 S, 32 SS; favor is the favor a level takes.
-CREATE TABLE catsinfo(id INTEGER, quality INTEGER, open INTEGER, startmoe TEXT, updatemoe TEXT, favor INTEGER, image TEXT, catname TEXT, tujiananim TEXT, soundname TEXT);
+-- Qualities: 19 C, 18 B, 25 A, 28 S, 32 SS; favor is the favor a level takes; skillList the ids of catskillsinfo (the
+-- second counts from level 10); toyid the toy of toysinfo that is the cat's (0 none).
+CREATE TABLE catsinfo(id INTEGER, quality INTEGER, open INTEGER, startmoe TEXT, updatemoe TEXT, favor INTEGER, image TEXT, catname TEXT, tujiananim TEXT, soundname TEXT, skillList TEXT, toyid INTEGER);
 INSERT INTO catsinfo VALUES
-(18, 1, 1, '12,10,12,10,12', '2,1.5,2,1.5,2', 15, 'cat18', '橘子', 'action01', 'miao18'),
-(19, 0, 1, '10,8,10,8,10', '1,1,1,1,1', 10, 'cat19', '雪球', 'action01', 'miao19'),
-(25, 2, 1, '15,12,15,12,15', '2.5,2,2.5,2,2.5', 20, 'cat25', '煤球', 'action01', 'miao25'),
-(28, 3, 1, '20,16,20,16,20', '3,2.5,3,2.5,3', 25, 'cat28', '虎斑', 'action01', 'miao28'),
-(32, 4, 1, '25,20,25,20,25', '4,3,4,3,4', 30, 'cat32', '布偶', 'action01', 'miao32');
+(18, 1, 1, '12,10,12,10,12', '2,1.5,2,1.5,2', 15, 'cat18', '橘子', 'action01', 'miao18', '2', 2),
+(19, 0, 1, '10,8,10,8,10', '1,1,1,1,1', 10, 'cat19', '雪球', 'action01', 'miao19', '3', 3),
+(25, 2, 1, '15,12,15,12,15', '2.5,2,2.5,2,2.5', 20, 'cat25', '煤球', 'action01', 'miao25', '1,2', 4),
+(28, 3, 1, '20,16,20,16,20', '3,2.5,3,2.5,3', 25, 'cat28', '虎斑', 'action01', 'miao28', '1,3', 5),
+(32, 4, 1, '25,20,25,20,25', '4,3,4,3,4', 30, 'cat32', '布偶', 'action01', 'miao32', '1,2', 0);
+
+-- The cats' skills: the first non-zero of addall, beautiful, handsome, cute, clever, meek is the percent it adds to
+-- that score (addall: to all five), and add the percent more for each skill level above 1.
+CREATE TABLE catskillsinfo(id INTEGER, addall INTEGER, beautiful INTEGER, handsome INTEGER, cute INTEGER, clever INTEGER, meek INTEGER, addrandom INTEGER, nomagic INTEGER, "add" INTEGER, targetnum INTEGER, note1 TEXT, note2 TEXT);
+INSERT INTO catskillsinfo VALUES
+(1, 5, 0, 0, 0, 0, 0, 0, 0, 1, 1, '全部萌度提升', ''),
+(2, 0, 20, 0, 0, 0, 0, 0, 0, 2, 1, '美丽提升', ''),
+(3, 0, 0, 0, 0, 20, 0, 0, 0, 2, 1, '聪明提升', '');
 
 -- Nut 1 is the C nut, 22 is left out of random rolls, 19 is the A nut the rolls and the garden give.
 CREATE TABLE nutsinfo(id INTEGER, quality INTEGER, personality INTEGER);
