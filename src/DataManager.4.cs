@@ -1221,6 +1221,22 @@ public partial class DataManager
     }
 
     /// <summary>
+    /// Counts games the cat won (wintotal[0]).
+    /// </summary>
+    public void AddCatTotalWin(int catid, int count)
+    {
+        CatSave save = GetCatSave(catid);
+        save.wintotal[0] += count;
+        db.Open(saveData);
+        SQLiteQuery query = new SQLiteQuery(db, "UPDATE Cat SET WinTotal=(?) WHERE ID=(?)");
+        query.Bind(IntString(save.wintotal));
+        query.Bind(catid);
+        query.Step();
+        query.Release();
+        db.Close();
+    }
+
+    /// <summary>
     /// Where a file of the streaming assets is.
     /// </summary>
     public string BundleDatePath(string file)

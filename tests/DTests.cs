@@ -67,6 +67,38 @@ public class DTests
     }
 
     [Fact]
+    public void StoneGame_OneRoundShowsBothHandsAndItsResult_AndOnlyAWinCountsForTheCat()
+    {
+        HostGame game = TestGame.FreshSave();
+        const string Round = Stone + "StoneScissors(Clone)/";
+        // The cat's hand at random against stone: scissors lose to it, stone draws, cloth wins.
+        string[] rounds = new string[] { "你出石头，橘子出剪刀：你赢了", "你出石头，橘子出石头：平局", "你出石头，橘子出布：你输了" };
+        TestGame.Run("open GamePanel", "click " + Menu + "StoneBtn");
+        bool won = false, other = false;
+        for (int i = 0; i < 100 && !(won && other); i++)
+        {
+            Data.SetHpCount(1);
+            int wins = Data.GetCatSave(18).wintotal[0];
+            TestGame.Run("click " + Stone + "Scroll View/UIGrid/Cat018", "click " + Stone + "Scroll View/UIGrid/Cat018", Yes,
+                "click " + Round + "Stone");
+            string result = game.Label(Round + "result");
+            Assert.Contains(result, rounds);
+            // One round a game: the hands take no more clicks.
+            TestGame.Run("click " + Round + "Cloth");
+            Assert.Equal(result, game.Label(Round + "result"));
+            TestGame.Run("click " + Round + "CloseBtn");
+            int now = wins + (result == rounds[0] ? 1 : 0);
+            Data.LoadSaveData();
+            Assert.Equal(now, Data.GetCatSave(18).wintotal[0]);
+            Assert.Equal(now + "", game.Label(Stone + "CatDetail/winLabel"));
+            won |= result == rounds[0];
+            other |= result != rounds[0];
+        }
+        Assert.True(won && other);
+        TestGame.Run("click " + Stone + "CloseBtn", "click " + Menu + "CloseBtn");
+    }
+
+    [Fact]
     public void NoStamina_OffersFiveForGoldfish_BoughtOnlyWithEnough()
     {
         HostGame game = TestGame.FreshSave();
