@@ -108,6 +108,7 @@ public class MatchReadyPanel : PanelBase
         transform.FindChild("ChangeBtn").GetComponent<UIEventListener>().onClick += OnClick;
         transform.FindChild("StartBtn").GetComponent<UIEventListener>().onClick += OnClick;
         transform.FindChild("CleanBtn").GetComponent<UIEventListener>().onClick += OnClick;
+        transform.FindChild("ResetCleanBtn").GetComponent<UIEventListener>().onClick += OnClick;
 
         cleanBtnSprite = transform.FindChild("CleanBtn").GetComponent<UISprite>();
         startBtnSprite = transform.FindChild("StartBtn").GetComponent<UISprite>();
@@ -613,6 +614,8 @@ public class MatchReadyPanel : PanelBase
 
         if(obj.name=="ResetCleanBtn")
         {
+            cleanPanel.SetActive(true);
+            UIControl.GetInstance().AddPanelUITV(cleanPanel, null);
         }
 		if (obj.name == "CloseBtn")
 		{

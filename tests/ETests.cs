@@ -163,6 +163,37 @@ public class ETests
     }
 
     [Fact]
+    public void ResetCleanBtnBuysTheLevelsClearsBackForGoldfish()
+    {
+        Open(4, 1);
+        Data.setCleanCount(1, 1, 0);
+        Level(1);
+        TestGame.Run("click " + Ready + "ResetCleanBtn");
+        GameObject panel = GameObject.Find(Ready + "CleanPanel");
+        List<GameObject> stack = UIControl.GetInstance().panelList;
+        Assert.Equal(panel, stack[stack.Count - 1]);
+        Assert.Equal("今日已重置次数:0/1", TestGame.Host.Label(Ready + "CleanPanel/resetcleancount"));
+        Assert.Equal("X20", TestGame.Host.Label(Ready + "CleanPanel/cost/Label"));
+
+        Data.AddGoldFish(-90);
+        TestGame.Run("click " + Ready + "CleanPanel/YesBtn");
+        Assert.Equal("金鱼干不足", Said());
+        Assert.Equal(0, Data.getCleanCount(1, 1));
+        Assert.Equal(0, Data.getResetCleanCount(1, 1));
+        Assert.Equal(10, Data.catsavedata.account.goldfish);
+
+        Data.AddGoldFish(90);
+        TestGame.Run("click " + Ready + "CleanPanel/YesBtn");
+        Assert.Equal("重置挑战次数成功", Said());
+        Assert.Equal(5, Data.getCleanCount(1, 1));
+        Assert.Equal(1, Data.getResetCleanCount(1, 1));
+        Assert.Equal(80, Data.catsavedata.account.goldfish);
+        Assert.Equal("本关扫荡次数5/5", TestGame.Host.Label(Ready + "CleanBtn/cleancount"));
+        Assert.False(panel.activeSelf);
+        Assert.DoesNotContain(panel, stack);
+    }
+
+    [Fact]
     public void SweepSaysWhyBelowFourStarsOrWithoutACard()
     {
         Open(4, 1);
