@@ -1505,15 +1505,15 @@ public partial class DataManager {
 		}
 	}
 
-	public void AddCatAdd(int id,int value)
+	public void AddCatAdd(int id,Personality personality,int value)
 	{
 		foreach(CatSave catsave  in catsavedata.catssave)
 		{
 			
 			if(catsave.id == id)
 			{
-				// The slot index here comes from the cat id, not from a personality.
-				catsave.add[id-1] +=value;
+				// Personality values are one more than their add slot, as in AddNutToCat.
+				catsave.add[(int)personality-1] +=value;
 				
 				string addreplaces = string.Empty;
 				

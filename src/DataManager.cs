@@ -1189,13 +1189,14 @@ public partial class DataManager
                 s = s.Remove(s.Length - 1);
                 catsavedata.sendList[i].cat = s;
                 catsavedata.sendList[i].starttime = System.DateTime.Now.ToString();
-                // Starting an expedition resets both skill timestamps in memory, but the UPDATE
-                // below leaves the Skill1 and Skill2 columns unchanged.
+                // Starting an expedition resets both skill timestamps, in memory and in the save.
                 catsavedata.sendList[i].skill1 = catsavedata.sendList[i].skill2 = "0";
                 db.Open(saveData);
-                SQLiteQuery qr = new SQLiteQuery(db, "UPDATE SEND SET Cat=(?),start_time=(?) WHERE ID=(?)");
+                SQLiteQuery qr = new SQLiteQuery(db, "UPDATE SEND SET Cat=(?),start_time=(?),Skill1=(?),Skill2=(?) WHERE ID=(?)");
                 qr.Bind(s);
                 qr.Bind(DateTime.Now.ToString());
+                qr.Bind("0");
+                qr.Bind("0");
                 qr.Bind(id);
                 qr.Step();
                 qr.Release();

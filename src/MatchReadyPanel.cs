@@ -389,10 +389,10 @@ public class MatchReadyPanel : PanelBase
             // ids. With fewer, the icons keep their old state and the total shows 0.
             if (membersid.Length >= 5)
             {
-                for (int i = 0; i < membersid.Length; i++)
+                for (int i = 0; i < 5; i++)
                 {
-                    // An empty or non-numeric entry makes int.Parse throw, which ends the whole
-                    // refresh.
+                    // An empty or non-numeric entry among the five makes int.Parse throw, which
+                    // ends the whole refresh.
                     int id = int.Parse(membersid[i]);
                     if (id != 0)
                     {

@@ -347,7 +347,10 @@ public class SettingPanel : PanelBase {
                     if (strs.Length > 1)
                     {
                         int useid = 0;
-                        Int32.TryParse(strs[1], out useid);
+                        if (!Int32.TryParse(strs[1], out useid))
+                        {
+                            return;
+                        }
                         Debug.Log("getphpdata for userid:" + useid);
                         RequestForPHP.GetInstance().GetDataForPHP(useid);
                         return;

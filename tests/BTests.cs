@@ -167,6 +167,12 @@ public class BTests
         order.propid = "003";
         Data.InsertPayStr(order);
         Data.DeletePayStr("A1");
+        SendInfo send = new SendInfo();
+        send.id = 1;
+        Data.InsertSend(send);
+        Data.UseSkillSend(1, 1);
+        Data.StartSend(new List<int> { 19 }, 1);
+        Data.AddCatAdd(18, Personality.CLEVER, 4);
         Account a = Reload();
         Assert.Equal(new int[] { goldfish + 7, silverfish - 5, eggticket + 2, 3, 2 }, new int[] { a.goldfish, a.silverfish, a.eggticket, a.can, a.rope });
         Assert.True(Data.hasToy(4));
@@ -179,5 +185,7 @@ public class BTests
         Assert.Equal(new List<int> { 0, 1, 0 }, Data.GetLevelRewardBigLv(2));
         Assert.Equal(1, Data.GetCatSave(18).gametotal[0]);
         Assert.Empty(Data.catsavedata.paystrList);
+        Assert.Equal("0", Data.catsavedata.sendList[Data.catsavedata.sendList.Count - 1].skill1);
+        Assert.Equal(4, Data.GetCatSave(18).add[1]);
     }
 }
