@@ -1,9 +1,9 @@
-// Issue B: the start, the two databases and the data rules the other screens rest on.
+// Tests of the start, the two databases and the data rules the other screens rest on.
 using System;
 using System.Collections.Generic;
 using Xunit;
 
-public class BTests
+public class DataTests
 {
     static DataManager Data
     {

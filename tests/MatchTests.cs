@@ -1,9 +1,9 @@
-// Tests of issue E: the match (chapters, levels, the fight, sweeping, one-key sweep and reset, the star chests).
+// Tests of the match (chapters, levels, the fight, sweeping, one-key sweep and reset, the star chests).
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class ETests
+public class MatchTests
 {
     const string M = "UI Root/Common/MatchPanel(Clone)/";
     const string Levels = M + "LevelsPanel/";

@@ -1,8 +1,8 @@
-// Issue D: the mini-game menu and the stone game's cat picker, and feeding a cat outside, driven through the host.
+// Tests of the mini-game menu and the stone game's cat picker, and feeding a cat outside, driven through the host.
 using UnityEngine;
 using Xunit;
 
-public class DTests
+public class MiniGameAndFeedTests
 {
     const string Menu = "UI Root/Common/GamePanel(Clone)/";
     const string Stone = Menu + "StonePanel(Clone)/";

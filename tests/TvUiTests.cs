@@ -1,9 +1,9 @@
-// Tests of issue C: the TV UI frame (UIControl's stack and the remote, ControlUITV, notices, effects, setVersion).
+// Tests of the TV UI frame (UIControl's stack and the remote, ControlUITV, notices, effects, setVersion).
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class CTests
+public class TvUiTests
 {
     const string Notice = "UI Root/Common/NoticePanel(Clone)/";
 

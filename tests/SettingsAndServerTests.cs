@@ -1,4 +1,4 @@
-// Issue G: the settings panel (sound, music, head icon, codes), the calls to the game server stand-in, the server
+// Tests of the settings panel (sound, music, head icon, codes), the calls to the game server stand-in, the server
 // time and the proxy routine, driven through the host's commands.
 using System;
 using System.IO;
@@ -8,7 +8,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-public class GTests
+public class SettingsAndServerTests
 {
     const string Panel = "UI Root/Common/SettingPanel(Clone)/";
     const string Grid = Panel + "ChooseCat(Clone)/Scroll View/UIGrid/";

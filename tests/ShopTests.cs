@@ -1,4 +1,4 @@
-// Issue F: the shop, the month and week cards, the VIP card reward and the weekly recharge promotions, driven
+// Tests of the shop, the month and week cards, the VIP card reward and the weekly recharge promotions, driven
 // through GSDKpay and the panels as the game joins them. Only these tests make the payment stand-in answer paid.
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using GSDKUnityLib.Pay;
 using UnityEngine;
 using Xunit;
 
-public class FTests
+public class ShopTests
 {
     const string Shop = "UI Root/Common/PayPanel(Clone)/";
     const string Notice = "UI Root/Common/NoticePanel(Clone)/";
