@@ -45,18 +45,18 @@ public partial class DataManager
         int maxlevel = this.GetHighestCatLv();
         if (catcount < 13) maxlv = 1; else maxlv = 3;
 
-        List<SendInfo> sss = new List<SendInfo>();
+        List<SendInfo> candidates = new List<SendInfo>();
         foreach (var item in catdata.sends)
         {
             if (item.missiontype == type && item.lv <= maxlv)
             {
-                sss.Add(item);
+                candidates.Add(item);
             }
         }
         // Throws when no mission of this type has lv within the cap, because Range(0, 0) returns 0
-        // and sss is then empty. The cap is lv 1 for fewer than 13 cats and lv 3 otherwise;
+        // and candidates is then empty. The cap is lv 1 for fewer than 13 cats and lv 3 otherwise;
         // maxlevel is computed but not used in the filter.
-        return sss[UnityEngine.Random.Range(0, sss.Count)];
+        return candidates[UnityEngine.Random.Range(0, candidates.Count)];
     }
 
     public LiveNess GetLiveness(int id)
@@ -124,13 +124,13 @@ public partial class DataManager
                     GetInstance().catsavedata.account.onlinerewardtakecount < index + 1
                     && GetInstance().GetToySave(4).lv == 0)
                 {
-                    OnlineRewardInfo ii = new OnlineRewardInfo();
-                    ii.id = 1;
-                    ii.rewardtype = RewardType.TOY;
-                    ii.targetid = 4;
-                    ii.needtime = item.needtime;
-                    ii.count = 1;
-                    return ii;
+                    OnlineRewardInfo toyReward = new OnlineRewardInfo();
+                    toyReward.id = 1;
+                    toyReward.rewardtype = RewardType.TOY;
+                    toyReward.targetid = 4;
+                    toyReward.needtime = item.needtime;
+                    toyReward.count = 1;
+                    return toyReward;
                 }
 
                 return item;
@@ -152,12 +152,12 @@ public partial class DataManager
             if (index == 0 && GetInstance().catsavedata.account.onlinerewardtakecount < index + 1
                     && GetInstance().GetToySave(4).lv == 0)
             {
-                OnlineRewardInfo ii = new OnlineRewardInfo();
-                ii.rewardtype = RewardType.TOY;
-                ii.targetid = 4;
-                ii.needtime = item.needtime;
-                ii.count = 1;
-                list.Add(ii);
+                OnlineRewardInfo toyReward = new OnlineRewardInfo();
+                toyReward.rewardtype = RewardType.TOY;
+                toyReward.targetid = 4;
+                toyReward.needtime = item.needtime;
+                toyReward.count = 1;
+                list.Add(toyReward);
                 index++;
             }
             else
@@ -249,13 +249,13 @@ public partial class DataManager
         // curr is the end of the last interval added, so the roll covers exactly the kept entries.
         // Example: weights 50 and 30 give intervals [0,50) and [50,80), and the roll is Range(0,
         // 80).
-        int my = UnityEngine.Random.Range(0, curr);
+        int roll = UnityEngine.Random.Range(0, curr);
 
         // If no entry matched eggid, curr stays 0 and Range(0, 0) gives 0; nothing then matches
         // and info stays a default LuckyInfo.
         foreach (var item in dic)
         {
-            if (item.Key.isIn(my))
+            if (item.Key.isIn(roll))
             {
                 info = item.Value;
             }
@@ -416,8 +416,8 @@ public partial class DataManager
                     {
                         // Range(1, 101) gives 1..100, so rand is a percent chance. A rand of 100
                         // always drops and a rand of 0 never drops.
-                        int myr = UnityEngine.Random.Range(1, 101);
-                        if (myr <= item.dropList[j].rand)
+                        int roll = UnityEngine.Random.Range(1, 101);
+                        if (roll <= item.dropList[j].rand)
                         {
                             rewardList.Add(item.dropList[j]);
                         }
@@ -428,47 +428,47 @@ public partial class DataManager
 
         //合并掉落物品
 
-        List<rewardInfo> rewardList2 = new List<rewardInfo>();
+        List<rewardInfo> mergedList = new List<rewardInfo>();
         for (int i = 0; i < rewardList.Count; i++)
         {
-            bool add = false;
-            for (int j = 0; j < rewardList2.Count; j++)
+            bool merged = false;
+            for (int j = 0; j < mergedList.Count; j++)
             {
-                if (rewardList2[j].type == rewardList[i].type)
+                if (mergedList[j].type == rewardList[i].type)
                 {
-                    if (rewardList2[j].targetid == rewardList[i].targetid)
+                    if (mergedList[j].targetid == rewardList[i].targetid)
                     {
                         // A new rewardInfo is built and stored instead of changing the match in
                         // place. It copies only type, targetid and count, so other fields of the
                         // merged entry are dropped.
                         rewardInfo r = new rewardInfo();
-                        r.type = rewardList2[j].type;
-                        r.targetid = rewardList2[j].targetid;
-                        r.count = rewardList2[j].count + rewardList[i].count;
-                        rewardList2[j] = r;
-                        add = true;
+                        r.type = mergedList[j].type;
+                        r.targetid = mergedList[j].targetid;
+                        r.count = mergedList[j].count + rewardList[i].count;
+                        mergedList[j] = r;
+                        merged = true;
                         break;
                     }
                 }
             }
-            if (!add)
+            if (!merged)
             {
-                rewardList2.Add(rewardList[i]);
+                mergedList.Add(rewardList[i]);
             }
         }
 
         // An empty sweep still gives the first drop, and also the coin drop when more than 4 runs
         // were swept.
-        if (rewardList2.Count == 0)
+        if (mergedList.Count == 0)
         {
-            rewardList2.Add(firstr);
+            mergedList.Add(firstr);
             if (count > 4)
             {
-                rewardList2.Add(cointr);
+                mergedList.Add(cointr);
             }
         }
 
-        return rewardList2;
+        return mergedList;
     }
 
     public FightLevelInfo getFightLevelInfo(int id, int lv)
@@ -505,8 +505,8 @@ public partial class DataManager
                 sa.lv = levelinfo.level[i];
                 sa.friendshiplevel = levelinfo.friendshiplevel[i];
 
-                string[] _skl = levelinfo.skilllvList[i].Split(',');
-                foreach (var item in _skl)
+                string[] skillLevels = levelinfo.skilllvList[i].Split(',');
+                foreach (var item in skillLevels)
                 {
                     // Every comma-separated piece must be an integer, or int.Parse throws.
                     sa.skillslevel.Add(int.Parse(item));
@@ -575,19 +575,19 @@ public partial class DataManager
     public List<Nut> getRandomNut(TreeInfo info, GardenerInfo gardener)
     {
         List<Nut> list = new List<Nut>();
-        int get = 1;
+        int nutCount = 1;
         foreach (var item in info.randomcount)
         {
-            int ra = UnityEngine.Random.Range(0, 100);
+            int extraRoll = UnityEngine.Random.Range(0, 100);
             // Each randomcount entry gives one extra nut when the roll in 0..99 is below that
             // entry plus the gardener's sleep value, so there is always at least one nut.
-            if (ra < item + gardener.sleep)
+            if (extraRoll < item + gardener.sleep)
             {
-                get += 1;
+                nutCount += 1;
             }
         }
 
-        for (int i = 0; i < get; i++)
+        for (int i = 0; i < nutCount; i++)
         {
             NutPersonality personality = (NutPersonality)info.randPersonality[UnityEngine.Random.Range(0, info.randPersonality.Count)];
             Dictionary<randomInterval, NutRandomQuality> dic = new Dictionary<randomInterval, NutRandomQuality>();
@@ -608,14 +608,12 @@ public partial class DataManager
                 dic.Add(r, (NutRandomQuality)ii);
             }
             // If every weight is 0, curr is 0, no interval matches and this nut is dropped.
-            int my = UnityEngine.Random.Range(0, curr);
+            int qualityRoll = UnityEngine.Random.Range(0, curr);
             foreach (var item in dic)
             {
-                var k = item.Key;
-                if (k.isIn(my))
+                if (item.Key.isIn(qualityRoll))
                 {
-                    NutRandomQuality q = item.Value;
-                    if (q == NutRandomQuality.C)
+                    if (item.Value == NutRandomQuality.C)
                     {
                         list.Add(getNutInfo(1));
                         continue;
@@ -635,18 +633,17 @@ public partial class DataManager
 
     public string GetLastOnlineTime()
     {
-        string ss = catsavedata.account.lastOnlineTime;
-        return ss;
+        return catsavedata.account.lastOnlineTime;
     }
 
 
     public void SetLastOnlineTime()
     {
         db.Open(saveData);
-        SQLiteQuery qr2 = new SQLiteQuery(db, "UPDATE Account SET LastOnlineTime=(?)");
-        qr2.Bind(catsavedata.account.lastOnlineTime.ToString());
-        qr2.Step();
-        qr2.Release();
+        SQLiteQuery qr = new SQLiteQuery(db, "UPDATE Account SET LastOnlineTime=(?)");
+        qr.Bind(catsavedata.account.lastOnlineTime.ToString());
+        qr.Step();
+        qr.Release();
         db.Close();
     }
 
@@ -874,8 +871,7 @@ public partial class DataManager
         {
             per = si.nomagic + (l - 1) * (si.add);
         }
-        string vv = string.Empty;
-        return si.note1 + Mathf.Abs(per) + "%" + vv + si.note2;
+        return si.note1 + Mathf.Abs(per) + "%" + si.note2;
     }
 
     public CatInfo GetCatByToy(int toyid)
@@ -1020,7 +1016,7 @@ public partial class DataManager
         {
             foreach (var item in noget)
             {
-                if ((int)item.quality == i)
+                if (item.quality == i)
                 {
                     target.Add(item);
                 }
@@ -1043,9 +1039,9 @@ public partial class DataManager
 
         while (list.Count < 3)
         {
-            int my = UnityEngine.Random.Range(0, noget.Count);
-            list.Add(noget[my]);
-            noget.RemoveAt(my);
+            int pick = UnityEngine.Random.Range(0, noget.Count);
+            list.Add(noget[pick]);
+            noget.RemoveAt(pick);
         }
 
         return list;
@@ -1108,12 +1104,12 @@ public partial class DataManager
                 TimeSpan ts = d2 - DateTime.Now;
                 if (ts.TotalSeconds > 0)
                 {
-                    string[] _s1 = item.cat.Split(',');
-                    foreach (var item2 in _s1)
+                    string[] catIds = item.cat.Split(',');
+                    foreach (var catId in catIds)
                     {
                         // int.Parse throws on any part of the stored cat string that is not an
                         // integer.
-                        if (int.Parse(item2) == id)
+                        if (int.Parse(catId) == id)
                         {
                             return true;
                         }
