@@ -26,18 +26,18 @@ public partial class DataManager
                 continue;
             // (id - 1) / 10 + 1 recovers the big level from the id: id 11 gives 2, id 20 gives 2,
             // id 21 gives 3.
-            int stat = GetInstance().getCleanCount((levelsave.id - 1) / 10 + 1, levelsave.id);
-            int tmp = GetInstance().getResetCleanCount((levelsave.id - 1) / 10 + 1, levelsave.id);
+            int cleanCount = GetInstance().getCleanCount((levelsave.id - 1) / 10 + 1, levelsave.id);
+            int resetCount = GetInstance().getResetCleanCount((levelsave.id - 1) / 10 + 1, levelsave.id);
             // Once the resets used for this level reach the VIP allowance, the level is left
             // spent, except in test mode.
-            if (tmp >= VIPData.GetInstance().GetResetCleanCurrent() && !GameManager.testmode)
+            if (resetCount >= VIPData.GetInstance().GetResetCleanCurrent() && !GameManager.testmode)
                 continue;
             // Only a fully spent level (count 0) is refilled to 5, and only then is its reset
             // counter raised by one.
-            if (stat == 0)
+            if (cleanCount == 0)
             {
                 setCleanCount(biglv, j + 1, 5);
-                setResetCleanCount(biglv, j + 1, tmp + 1);
+                setResetCleanCount(biglv, j + 1, resetCount + 1);
             }
         }
     }
@@ -673,13 +673,13 @@ public partial class DataManager
     }
     /// <summary>
     /// Adds sec to the online time but writes it only when more than 10 seconds have built up since
-    /// the last write, or when rape is true: last write at 100, the write happens once the total
+    /// the last write, or when force is true: last write at 100, the write happens once the total
     /// reaches 111.
     /// </summary>
-    public void addOnlineTime(int sec,bool rape)
+    public void addOnlineTime(int sec,bool force)
     {
         catsavedata.account.onlinetime += sec;
-        if (catsavedata.account.onlinetime - lastonlinetime > 10 || rape)
+        if (catsavedata.account.onlinetime - lastonlinetime > 10 || force)
         {
             db.Open(saveData);
             SQLiteQuery query = new SQLiteQuery(db, "UPDATE Account SET OnlineTime=(?)");
@@ -818,15 +818,15 @@ public partial class DataManager
                 // beautiful, handsome, cute, clever, meek, addrandom.
                 if (csi.addall != 0)
                 {
-                    int tmp = 0;
-                    foreach (int num in mlist)
+                    int moeSum = 0;
+                    foreach (int moe in mlist)
                     {
-                        tmp += num;
+                        moeSum += moe;
                     }
                     // The percent grows by csi.add for each skill level above 1. Example with
                     // moeTotalAdd 1: a percent of 5, targetnum 1 and a score total of 200 add 10.
                     float add = Mathf.Abs(csi.addall) + csi.add * (cs.skillslevel[i] - 1);
-                    tmoe += (int)(add * 0.01f * csi.targetnum / GameManager.moeTotalAdd * tmp);
+                    tmoe += (int)(add * 0.01f * csi.targetnum / GameManager.moeTotalAdd * moeSum);
                 }
                 else if (csi.beautiful != 0)
                 {
@@ -855,13 +855,13 @@ public partial class DataManager
                 }
                 else if (csi.addrandom > 0 && csi.targetnum == 5)
                 {
-                    int tmp = 0;
-                    foreach (int num in mlist)
+                    int moeSum = 0;
+                    foreach (int moe in mlist)
                     {
-                        tmp += num;
+                        moeSum += moe;
                     }
                     float add = Mathf.Abs(csi.addrandom) + csi.add * (cs.skillslevel[i] - 1);
-                    tmoe += (int)(add * 0.01f * csi.targetnum / GameManager.moeTotalAdd * tmp);
+                    tmoe += (int)(add * 0.01f * csi.targetnum / GameManager.moeTotalAdd * moeSum);
                 }
             }
         }
@@ -1146,20 +1146,20 @@ public partial class DataManager
         return count;
     }
     /// <summary>
-    /// Returns the position within big level per of the last matching save in list order: per 2
+    /// Returns the position within big level biglv of the last matching save in list order: biglv 2
     /// with id 13 gives 3, and with no match gives 0.
     /// </summary>
-    public int GetOneFight(int per)
+    public int GetOneFight(int biglv)
     {
-        int count = (per - 1) * 10;
+        int count = (biglv - 1) * 10;
         foreach (FightLevelSave levelsave in catsavedata.fightlevelssave)
         {
-            if (levelsave.id > (per - 1) * 10 && levelsave.id <= per * 10)
+            if (levelsave.id > (biglv - 1) * 10 && levelsave.id <= biglv * 10)
             {
                 count = levelsave.id;
             }
         }
-        return count - (per - 1) * 10;
+        return count - (biglv - 1) * 10;
     }
     /// <summary>
     /// Sums lv over every level save that has lv above 0.
