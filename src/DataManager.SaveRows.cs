@@ -1108,8 +1108,8 @@ public partial class DataManager {
 	{
 		int count = 0;
 
-		string[] strs = catsavedata.account.battlemember.Split(',');
-		foreach(string str  in strs)
+		string[] members = catsavedata.account.battlemember.Split(',');
+		foreach(string str  in members)
 		{
 			// A slot counts as filled only when its id is above zero, so "3,0,7" counts 2; a slot
 			// that is not a number makes int.Parse throw.
@@ -1126,8 +1126,8 @@ public partial class DataManager {
 	{
 		List<CatSave> mycats = new List<CatSave>();
 		
-		string[] strs = catsavedata.account.battlemember.Split(',');
-		foreach(string str  in strs)
+		string[] members = catsavedata.account.battlemember.Split(',');
+		foreach(string str  in members)
 		{
 			// Every slot is looked up, zeros included, so the list always has one entry per
 			// comma-separated slot, in the order of battlemember.
@@ -1359,20 +1359,20 @@ public partial class DataManager {
 	{
 		// Same 1-based indexing and comma-join as SetGardenerLv, stored in FisherLV.
 		catsavedata.account.fisherList[id-1]=level;
-		string feedlvs = string.Empty;
+		string fisherlvs = string.Empty;
 		
 		for(int i=0;i<catsavedata.account.fisherList.Count;i++)
 		{
-			feedlvs = feedlvs+catsavedata.account.fisherList[i]+",";
+			fisherlvs = fisherlvs+catsavedata.account.fisherList[i]+",";
 		}
 		
-		feedlvs = feedlvs.Remove(feedlvs.Length-1,1);
+		fisherlvs = fisherlvs.Remove(fisherlvs.Length-1,1);
 		
 		
 		
 		db.Open(saveData);
 		SQLiteQuery query = new SQLiteQuery(db, "UPDATE Account SET FisherLV=(?)");
-		query.Bind(feedlvs);
+		query.Bind(fisherlvs);
 		query.Step();
 		query.Release();
 		db.Close();
@@ -1515,18 +1515,18 @@ public partial class DataManager {
 				// Personality values are one more than their add slot, as in AddNutToCat.
 				catsave.add[(int)personality-1] +=value;
 				
-				string addreplaces = string.Empty;
+				string addtotals = string.Empty;
 				
 				for(int i=0;i<catsave.add.Count;i++)
 				{
-					addreplaces = addreplaces+catsave.add[i]+",";
+					addtotals = addtotals+catsave.add[i]+",";
 				}
 				
-				addreplaces = addreplaces.Remove(addreplaces.Length-1,1);
+				addtotals = addtotals.Remove(addtotals.Length-1,1);
 				
 				db.Open(saveData);
 				SQLiteQuery query = new SQLiteQuery(db, "UPDATE Cat SET AddTotal=(?)"+" WHERE ID=(?)");
-				query.Bind(addreplaces);
+				query.Bind(addtotals);
 				query.Bind(id);
 				
 				query.Step();
