@@ -278,7 +278,7 @@ public class LocalActivityData
 			if (ActivityLists.Count == 0) {
 				ActivityLists.Add (0, activity);
 			} else {
-				bool isExited = false;
+				bool isExisting = false;
 				for (int j = 0; j < ActivityLists.Count; j++) {
 					if (activity.type != 1 && ActivityLists [j].type != activity.type) {
 						continue;
@@ -301,11 +301,11 @@ public class LocalActivityData
 						ActivityLists.Remove (j);
 						ActivityLists.Add (j, ac);
 					}
-					isExited = true;
+					isExisting = true;
 					break;
 				}
 
-				if (!isExited) {
+				if (!isExisting) {
 					ActivityLists.Add (ActivityLists.Count, activity);
 				}
 			}
@@ -415,7 +415,7 @@ public class LocalActivityData
 			if (ActivityLists.Count == 0) {
 				ActivityLists.Add (0, activity);
 			} else {
-				bool isExited = false;
+				bool isExisting = false;
 				for (int j = 0; j < ActivityLists.Count; j++) {
 					if (activity.type != 1 && ActivityLists [j].type != activity.type) {
 						continue;
@@ -437,11 +437,11 @@ public class LocalActivityData
 						ActivityLists.Remove (j);
 						ActivityLists.Add (j, ac);
 					}
-					isExited = true;
+					isExisting = true;
 					break;
 				}
 
-				if (!isExited) {
+				if (!isExisting) {
 					ActivityLists.Add (ActivityLists.Count, activity);
 				}
 			}
@@ -499,14 +499,14 @@ public class LocalActivityData
 				for (int j = 0; j < ActivityLists [i].conditions.Count - 1; j++) {
 					for (int k = 0; k < ActivityLists [i].conditions.Count - 1 - j; k++) {
 						if (ActivityLists [i].conditions [k] > ActivityLists [i].conditions [k + 1]) {
-							int temp00 = ActivityLists [i].conditions [k + 1];
+							int tempCondition = ActivityLists [i].conditions [k + 1];
 							ActivityLists [i].conditions [k + 1] = ActivityLists [i].conditions [k];
-							ActivityLists [i].conditions [k] = temp00;
+							ActivityLists [i].conditions [k] = tempCondition;
 
 
-							List<rewardInfo> temp01 = ActivityLists [i].rewardList [k + 1];
+							List<rewardInfo> tempRewards = ActivityLists [i].rewardList [k + 1];
 							ActivityLists [i].rewardList [k + 1] = ActivityLists [i].rewardList [k];
-							ActivityLists [i].rewardList [k] = temp01;
+							ActivityLists [i].rewardList [k] = tempRewards;
 						}
 					}
 				}
