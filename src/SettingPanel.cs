@@ -97,13 +97,13 @@ public class SettingPanel : PanelBase {
         ChooseCatPhotoPanel = ChooseCatPhoto.transform;
 
         var cells = ChooseCatPhotoPanel.FindChild("Scroll View").FindChild("UIGrid");
-        var num = 0;
+        var cellIndex = 0;
         var height_start = -30f;
         headiconlist.Clear();
         foreach (Transform cell in cells)
         {
-            cell.localPosition = new Vector3(cell.localPosition.x, height_start - (100) * (num / 6), cell.localPosition.z);
-            num++;
+            cell.localPosition = new Vector3(cell.localPosition.x, height_start - (100) * (cellIndex / 6), cell.localPosition.z);
+            cellIndex++;
             headiconlist.Add(cell.GetComponent<UISprite>());
             cell.GetComponent<TVBtn>().isScrollViewBTN = true;
             cell.GetComponent<TVBtn>().canEndToEnd = false;
@@ -264,12 +264,12 @@ public class SettingPanel : PanelBase {
     void OnClick(GameObject obj)
     {
         if (ChooseCatPhotoPanel != null && ChooseCatPhotoPanel.gameObject.activeSelf) {
-            int num = 1;
+            int headIndex = 1;
             foreach (var headicon in headiconlist) {
                 if (obj == headicon.gameObject)
                 {
-                    if (DataManager.GetInstance().catsavedata.catssave.Count < num) return;
-                    var catsInfo = DataManager.GetInstance().catsavedata.catssave[num - 1];
+                    if (DataManager.GetInstance().catsavedata.catssave.Count < headIndex) return;
+                    var catsInfo = DataManager.GetInstance().catsavedata.catssave[headIndex - 1];
                     var cat = DataManager.GetInstance().GetCat(catsInfo.id);
                     if (catsInfo.lv > 0)
                     {
@@ -284,7 +284,7 @@ public class SettingPanel : PanelBase {
                     }
                     break;
                 }
-                num++;
+                headIndex++;
             }
         }
 
