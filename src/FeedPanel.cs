@@ -123,7 +123,7 @@ public class FeedPanel : PanelBase
     /// Steps the shown favor by one point roughly every 0.05 s until showlv and showfavor reach the
     /// saved level and favor, e.g. 30 points take about 1.5 s.
     /// </summary>
-    private void Update(float timesincestartup)
+    private void Update(float deltatime)
     {
         if (timecounting > 0.05f)
         {
@@ -219,7 +219,7 @@ public class FeedPanel : PanelBase
                                 break;
                         }
                         
-                        int idx = 0;
+                        int favorgain = 0;
 
                         hasupdate = true;
                         
@@ -237,28 +237,28 @@ public class FeedPanel : PanelBase
                         string[] up = currentCatNeedList[i].up.Split(',');
                         if (up.Length > 1)
                         {
-                            idx = UnityEngine.Random.Range(int.Parse(up[0]), int.Parse(up[1]) + 1);
+                            favorgain = UnityEngine.Random.Range(int.Parse(up[0]), int.Parse(up[1]) + 1);
                         }
                         else
                         {
-                            idx = int.Parse(currentCatNeedList[i].up);
+                            favorgain = int.Parse(currentCatNeedList[i].up);
                         }
                         // Near max level the gain is trimmed by the overflow past a whole level:
                         // favor 8 of 10 plus 5 gives total 13, and if that level reaches the cap
-                        // idx drops by 3 to 2.
-                        if ((idx + catsave.favor) > catinfo.favor)
+                        // favorgain drops by 3 to 2.
+                        if ((favorgain + catsave.favor) > catinfo.favor)
                         {
-                            int total = (idx + catsave.favor);
+                            int total = (favorgain + catsave.favor);
                             int level = total/catinfo.favor;
                             if (catsave.lv + level >= GameManager.catmaxlevel)
                             {
-                                idx -= (total%catinfo.favor);
+                                favorgain -= (total%catinfo.favor);
                             }
                         }
                         ShowOption(false);
                         // The click position seeds the heart burst; saved favor is only written
                         // inside waitClose after the hearts and a 2 s pause.
-                        mono.StartCoroutine(waitClose(idx, obj.transform.localPosition));
+                        mono.StartCoroutine(waitClose(favorgain, obj.transform.localPosition));
                         OutSide.GetInstance().resetrefreshneedtimer();
                         JiangliPanel.GetInstance().RefRedInfo();
                         foreach (DailyBagSave daily in DataManager.GetInstance().catsavedata.dailybagssave)
@@ -313,8 +313,7 @@ public class FeedPanel : PanelBase
             RefreshFavor();
         }
         UIControl.GetInstance().InitAddFavor(transform, catObj.transform.position, "好感度+" + count);
-        Transform catobj = catObj.transform;
-        SkeletonAnimation catanim = catobj.FindChild("Skeleton").GetComponent<SkeletonAnimation>();
+        SkeletonAnimation catanim = catObj.transform.FindChild("Skeleton").GetComponent<SkeletonAnimation>();
         catanim.state.SetAnimation(0, "action06", false);
         catanim.state.AddAnimation(0, DataManager.GetInstance().GetCat(id).tujiananim, true, 1.5f);
         catanim = heart.transform.FindChild("New SkeletonRenderer").GetComponent<SkeletonAnimation>();
@@ -500,9 +499,9 @@ public class FeedPanel : PanelBase
             }
             else
             {
-                nguisprite spritename = GameManager.GetPriceTypeSprite(need.costtype);
-                feedcontents[i].costSprite.atlas = GameManager.getAtlasByName(spritename.atlasname);
-                feedcontents[i].costSprite.spriteName = spritename.spritename;
+                nguisprite sprite = GameManager.GetPriceTypeSprite(need.costtype);
+                feedcontents[i].costSprite.atlas = GameManager.getAtlasByName(sprite.atlasname);
+                feedcontents[i].costSprite.spriteName = sprite.spritename;
                 feedcontents[i].costLabel.text = "X" + need.costcount;
             }
             // Runs each loop pass, so the speech shown is from the last need only.

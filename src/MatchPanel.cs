@@ -19,7 +19,7 @@ public class MatchPanel : PanelBase
     /// 小关按钮列表
     /// </summary>
     public List<levelBtn> btnList = new List<levelBtn>();
-    List<GameObject> btn = new List<GameObject>();
+    List<GameObject> personalBtnList = new List<GameObject>();
     public List<GameObject> levelrewardBtn = new List<GameObject>();
 
     public itemRewardPanel levelrewarditem = new itemRewardPanel();
@@ -69,21 +69,21 @@ public class MatchPanel : PanelBase
         personalpanel = transform.FindChild("PersonalPanel").gameObject;
         Transform uiGrid = personalpanel.transform.FindChild("Scroll View/UIGrid");
         transform.FindChild("CloseBtn").GetComponent<UIEventListener>().onClick += OnClick;
-        btn.Clear();
+        personalBtnList.Clear();
         levelrewardBtn.Clear();
         for (int i = 1; i <= 6; i++)
         {
             uiGrid.FindChild("personalBtn0" + i).GetComponent<UIEventListener>().onClick += OnClick;
-            btn.Add(uiGrid.FindChild("personalBtn0" + i).gameObject);
+            personalBtnList.Add(uiGrid.FindChild("personalBtn0" + i).gameObject);
             // Chapter buttons sit 250 units apart starting from x = -244.3, and each chest button
             // below is lined up with its chapter button's x.
-            btn[i - 1].transform.localPosition = new Vector3(-244.3f + 250 * (i - 1), btn[i - 1].transform.localPosition.y, btn[i - 1].transform.localPosition.z);
-            TVBtn tb = btn[i - 1].GetComponent<TVBtn>();
+            personalBtnList[i - 1].transform.localPosition = new Vector3(-244.3f + 250 * (i - 1), personalBtnList[i - 1].transform.localPosition.y, personalBtnList[i - 1].transform.localPosition.z);
+            TVBtn tb = personalBtnList[i - 1].GetComponent<TVBtn>();
             tb.touchToOnClick = false;
             tb.tvonchoose = tvonchoose;
             uiGrid.FindChild("levelreward0" + i).GetComponent<UIEventListener>().onClick += OnClick;
             levelrewardBtn.Add(uiGrid.FindChild("levelreward0" + i).gameObject);
-            levelrewardBtn[i - 1].transform.localPosition = new Vector2(btn[i - 1].transform.localPosition.x, levelrewardBtn[i - 1].transform.localPosition.y);
+            levelrewardBtn[i - 1].transform.localPosition = new Vector2(personalBtnList[i - 1].transform.localPosition.x, levelrewardBtn[i - 1].transform.localPosition.y);
         }
 
 
@@ -95,14 +95,14 @@ public class MatchPanel : PanelBase
         btnList.Clear();
         for (int i = 1; i <= 10; i++)
         {
-            Transform temp = levelspanel.transform.FindChild("Scroll View/UIGrid/LevelBtn0" + i);
+            Transform btnTrans = levelspanel.transform.FindChild("Scroll View/UIGrid/LevelBtn0" + i);
             // Level buttons sit 260 units apart starting from x = -261.
-            temp.localPosition = new Vector3(-261 + 260 * (i - 1), temp.localPosition.y, temp.localPosition.z);
-            TVBtn tb = temp.GetComponent<TVBtn>();
+            btnTrans.localPosition = new Vector3(-261 + 260 * (i - 1), btnTrans.localPosition.y, btnTrans.localPosition.z);
+            TVBtn tb = btnTrans.GetComponent<TVBtn>();
             tb.isScrollViewBTN = true;
-            temp.GetComponent<UIEventListener>().onClick += OnClick;
+            btnTrans.GetComponent<UIEventListener>().onClick += OnClick;
             levelBtn newlb = new levelBtn();
-            newlb.Init(temp);
+            newlb.Init(btnTrans);
             btnList.Add(newlb);
         }
 
@@ -121,8 +121,8 @@ public class MatchPanel : PanelBase
         personalpanelBox.Clear();
         for (int i = 0; i < 6; i++)
         {
-            GameObject tb = personalpanel.transform.FindChild("Scroll View/UIGrid/levelreward0" + (i + 1)).gameObject;
-            personalpanelBox.Add(tb.transform.FindChild("zhuangtai/box").gameObject);
+            GameObject rewardBtn = personalpanel.transform.FindChild("Scroll View/UIGrid/levelreward0" + (i + 1)).gameObject;
+            personalpanelBox.Add(rewardBtn.transform.FindChild("zhuangtai/box").gameObject);
         }
         if (!transform.GetComponent<MonoComponent>())
         {
@@ -160,7 +160,7 @@ public class MatchPanel : PanelBase
         rulepanel.transform.FindChild("CloseBtn2").GetComponent<UIEventListener>().onClick += OnClick;
     }
 
-    private void update(float dite)
+    private void update(float deltatime)
     {
         if (transform != null)
         {
@@ -326,21 +326,21 @@ public class MatchPanel : PanelBase
             return;
         }
         int levelrecord = DataManager.GetInstance().GetLevelRecord();
-        for (int i = 0; i < btn.Count; i++)
+        for (int i = 0; i < personalBtnList.Count; i++)
         {
             // Chapter i+1 is open once the record passes its first id: with a record of 11,
             // chapters 1 and 2 are open.
             if (i * 10 < levelrecord)
             {
-                btn[i].transform.FindChild("stars").gameObject.SetActive(false);
-                btn[i].transform.FindChild("lock").gameObject.SetActive(false);
+                personalBtnList[i].transform.FindChild("stars").gameObject.SetActive(false);
+                personalBtnList[i].transform.FindChild("lock").gameObject.SetActive(false);
                 int starnumber = DataManager.GetInstance().GetLevelStars(i + 1);
-                btn[i].transform.FindChild("stars").FindChild("Label").GetComponent<UILabel>().text = starnumber + "/40";
+                personalBtnList[i].transform.FindChild("stars").FindChild("Label").GetComponent<UILabel>().text = starnumber + "/40";
             }
             else
             {
-                btn[i].transform.FindChild("stars").gameObject.SetActive(false);
-                btn[i].transform.FindChild("lock").gameObject.SetActive(true);
+                personalBtnList[i].transform.FindChild("stars").gameObject.SetActive(false);
+                personalBtnList[i].transform.FindChild("lock").gameObject.SetActive(true);
             }
         }
         for (int i = 0; i < levelrewardBtn.Count; i++)
@@ -463,15 +463,13 @@ public class MatchPanel : PanelBase
 
     public void RefreshBtnState()
     {
-        bool cankaishidou = true;
-        bool getreward = false;
+        bool hascleanleft = false;
         // With no sweeps left today, the sweep button is always greyed out.
         int Tcleanacount = DataManager.GetInstance().getCleanCanUseCountToday();
 
         if (Tcleanacount <= 0)
         {
-            getreward = false;
-            cankaishidou = false;
+            hascleanleft = false;
         }
         else
         {
@@ -497,7 +495,7 @@ public class MatchPanel : PanelBase
                     // there.
                     if (cleancount > 0)
                     {
-                        getreward = true;
+                        hascleanleft = true;
                         break;
 
                     }
@@ -505,7 +503,7 @@ public class MatchPanel : PanelBase
             }
         }
 
-        if (!getreward)
+        if (!hascleanleft)
         {
 
             levelspanel.transform.FindChild("OneKeyCleanBtn").GetComponent<UISprite>().spriteName = "anniu_3";
@@ -611,7 +609,7 @@ public class MatchPanel : PanelBase
             List<rewardInfo> getreward = new List<rewardInfo>();
             bool cankaishidou = false;
             bool getcleanreward = false;
-            int Tnumber = 0;
+            int cleanlevelcount = 0;
             for (int i = 0; i < 10; i++)
             {
                 FightLevelSave myFLS = DataManager.GetInstance().getFightLevelSave(i + 1 + 10 * (biglv - 1));
@@ -680,13 +678,13 @@ public class MatchPanel : PanelBase
                             // Only the level's own count is written back here; how the daily count
                             // goes down is left to DataManager.
                             DataManager.GetInstance().setCleanCount((myFLI.id - 1) / 10 + 1, myFLI.id, cleancount - tempcleancount);
-                            Tnumber++;
+                            cleanlevelcount++;
                         }
                     }
                 }
             }
             refreshClean();
-            Debug.Log("一共扫荡了" + Tnumber);
+            Debug.Log("一共扫荡了" + cleanlevelcount);
             if (getreward.Count > 0)
             {
                 NoticeRewardPanel.GetInstance().refresh(getreward, "扫荡奖励");
@@ -780,12 +778,12 @@ public class MatchPanel : PanelBase
                     else
                     {
 
-                        int tc = Tmaxlv % 10;
-                        if (tc == 0)
+                        int btnindex = Tmaxlv % 10;
+                        if (btnindex == 0)
                         {
-                            tc = 10;
+                            btnindex = 10;
                         }
-                        levelspanel.transform.FindChild("Scroll View").GetComponent<ControlUITV>().ChangeChooseBtn(tc, 1);
+                        levelspanel.transform.FindChild("Scroll View").GetComponent<ControlUITV>().ChangeChooseBtn(btnindex, 1);
                     }
                     RefreshBtnState();
                 }

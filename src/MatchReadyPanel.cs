@@ -82,10 +82,10 @@ public class MatchReadyPanel : PanelBase
 			{
 				UnityEngine.Object.Destroy (parent.FindChild("MatchReadyPanel(Clone)").gameObject);
 			}
-			GameObject resload = Instantiate(Resources.Load("Prefabs/UI/MatchPanel/MatchReadyPanel") as GameObject,parent) as GameObject;
-			resload.transform.localPosition = new Vector3 (-56, -5, -2000);
-			resload.transform.localScale = new Vector3 (0.9f, 0.9f, 1);
-			transform = resload.transform;
+			GameObject panelobj = Instantiate(Resources.Load("Prefabs/UI/MatchPanel/MatchReadyPanel") as GameObject,parent) as GameObject;
+			panelobj.transform.localPosition = new Vector3 (-56, -5, -2000);
+			panelobj.transform.localScale = new Vector3 (0.9f, 0.9f, 1);
+			transform = panelobj.transform;
 		}
         itemList.Clear();
         for (int i=0;i<4;i++)
@@ -403,11 +403,11 @@ public class MatchReadyPanel : PanelBase
                         CatSave catsave = DataManager.GetInstance().GetCatSave(id);
                         membericonSprite[i].spriteName = catinfo.image;
                         memberlvLabel[i].text = "等级" + catsave.lv;
-                        string path = catinfo.quality.ToString();
-                        memberqualitySprite[i].spriteName = "level" + path.ToLower();
+                        string qualityname = catinfo.quality.ToString();
+                        memberqualitySprite[i].spriteName = "level" + qualityname.ToLower();
                         memberqualitySprite[i].MakePixelPerfect();
                         memberqualitySprite[i].transform.localScale = Vector3.one * 0.8f;
-                        membericonBGSprite[i].spriteName = path;
+                        membericonBGSprite[i].spriteName = qualityname;
                         for (int j = 0; j < catinfo.startmoe.Count; j++)
                         {
                             // Power per stat is the base value, plus growth times moeLvAdd for
@@ -415,10 +415,10 @@ public class MatchReadyPanel : PanelBase
                             // the growth term is 0.
                             addmoe += catinfo.startmoe[j] + Mathf.FloorToInt(catinfo.updatemoe[j] * GameManager.moeLvAdd * (catsave.lv - 1)) + catsave.add[j];
                         }
-                        CatFriendShip cat = DataManager.GetInstance().GetCatFriendShip(catinfo, catsave.friendshiplevel);
+                        CatFriendShip friendship = DataManager.GetInstance().GetCatFriendShip(catinfo, catsave.friendshiplevel);
                         // The friendship bonus is a percent applied after the stat sum and then
                         // floored. For example, 1000 with addpercent 5 gives 1050.
-                        addmoe = Mathf.FloorToInt(addmoe * (1 + cat.addpercent * 0.01f));
+                        addmoe = Mathf.FloorToInt(addmoe * (1 + friendship.addpercent * 0.01f));
                         totalmoe += addmoe;
                         totalmoe += (DataManager.GetInstance().getMoeByCatSkill(catsave, catinfo)); 
                     }
@@ -449,18 +449,18 @@ public class MatchReadyPanel : PanelBase
                     CatSave catsave = listcat[i];
                     themmembericonSprite[i].spriteName = catinfo.image;
                     themmemberlvLabel[i].text = "等级" + catsave.lv;
-                    string path = catinfo.quality.ToString();
-                    themmemberqualitySprite[i].spriteName = "level" + path.ToLower();
+                    string qualityname = catinfo.quality.ToString();
+                    themmemberqualitySprite[i].spriteName = "level" + qualityname.ToLower();
                     themmemberqualitySprite[i].MakePixelPerfect();
                     themmemberqualitySprite[i].transform.localScale = Vector3.one * 0.8f;
-                    themmembericonBGSprite[i].spriteName = path;
+                    themmembericonBGSprite[i].spriteName = qualityname;
                     for (int j = 0; j < catinfo.startmoe.Count; j++)
                     {
                         addmoe += catinfo.startmoe[j] + Mathf.FloorToInt(catinfo.updatemoe[j] * GameManager.moeLvAdd * (catsave.lv - 1)) + catsave.add[j];
                     }
 
-                    CatFriendShip cat = DataManager.GetInstance().GetCatFriendShip(catinfo, catsave.friendshiplevel);
-                    addmoe = Mathf.FloorToInt(addmoe * (1 + cat.addpercent * 0.01f));
+                    CatFriendShip friendship = DataManager.GetInstance().GetCatFriendShip(catinfo, catsave.friendshiplevel);
+                    addmoe = Mathf.FloorToInt(addmoe * (1 + friendship.addpercent * 0.01f));
                     totalmoe += addmoe;
                     totalmoe += (DataManager.GetInstance().getMoeByCatSkill(catsave, catinfo));
                 }

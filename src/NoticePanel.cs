@@ -90,9 +90,9 @@ public class NoticePanel : PanelBase
         costnode.gameObject.SetActive(type != CostType.FREE && type != CostType.NONE);
         if (costnode.gameObject.activeSelf)
         {
-            nguisprite spritename = GameManager.GetPriceTypeSprite(type);
-            costnode.GetComponent<UISprite>().atlas = GameManager.getAtlasByName(spritename.atlasname);
-            costnode.GetComponent<UISprite>().spriteName = spritename.spritename;
+            nguisprite sprite = GameManager.GetPriceTypeSprite(type);
+            costnode.GetComponent<UISprite>().atlas = GameManager.getAtlasByName(sprite.atlasname);
+            costnode.GetComponent<UISprite>().spriteName = sprite.spritename;
             costnode.FindChild("Label").GetComponent<UILabel>().text = "X" + cost;
         }
     }

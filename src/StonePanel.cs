@@ -152,11 +152,11 @@ public class StonePanel : PanelBase
     public void ontvchoose(object obj)
     {
         TVBtn b = (TVBtn) obj;
-        foreach (var catlist in caticonpanelList)
+        foreach (var icon in caticonpanelList)
         {
-            if (catlist.transform == b.transform)
+            if (icon.transform == b.transform)
             {
-                RefreshCatDetail(catlist.catinfo);
+                RefreshCatDetail(icon.catinfo);
                 break;
             }
         }
@@ -174,11 +174,11 @@ public class StonePanel : PanelBase
         // With no stamina the click offers to buy 5 points instead of starting a game.
         if (DataManager.GetInstance().catsavedata.account.hp > 0)
         {
-            foreach (var catlist in caticonpanelList)
+            foreach (var icon in caticonpanelList)
             {
-                if (catlist.transform == b.transform)
+                if (icon.transform == b.transform)
                 {
-                    NoticePanel.GetInstance().Notice04(YesGame, catlist.catinfo.id, null, "是否消耗体力进入游戏",
+                    NoticePanel.GetInstance().Notice04(YesGame, icon.catinfo.id, null, "是否消耗体力进入游戏",
                         CostType.HP, 1);
                     break;
                 }
